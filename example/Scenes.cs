@@ -1,0 +1,17 @@
+using UnityEngine;
+
+/// <summary>
+/// Composes the objects each scene file holds (scene files are not written): one method a scene.
+/// </summary>
+public static partial class Scenes
+{
+    public static void Compose(string name)
+    {
+        switch (name)
+        {
+            default:
+                Debug.Log("scene " + name + " has no composed objects");
+                break;
+        }
+    }
+}

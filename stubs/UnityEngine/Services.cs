@@ -97,6 +97,19 @@ namespace UnityEngine
         }
 
         public static void UnloadUnusedAssets() { }
+
+        /// <summary>Scene objects of that type, inactive ones too, in hierarchy order (registered assets are left out).</summary>
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            var list = new List<Object>();
+            foreach (GameObject root in Engine.roots.ToArray())
+                foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+                {
+                    if (type.IsInstanceOfType(t.gameObject)) list.Add(t.gameObject);
+                    foreach (Component c in t.gameObject.components) if (type.IsInstanceOfType(c)) list.Add(c);
+                }
+            return list.ToArray();
+        }
     }
 
     /// <summary>In memory, as a fresh install.</summary>

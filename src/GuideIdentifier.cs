@@ -1,0 +1,7 @@
+/// <summary>
+/// Guide steps the player has seen.
+/// </summary>
+public enum GuideIdentifier
+{
+    UseResurrection
+}

@@ -5,5 +5,6 @@ public static partial class Prefabs
 {
     public static void Register()
     {
+        RegisterEffects();
     }
 }

@@ -13,6 +13,8 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float deltaTime { get { return frameSeconds * timeScale; } }
         public static int frameCount { get; private set; }
+        /// <summary>Unscaled: advances by one frame's seconds whatever timeScale is.</summary>
+        public static float realtimeSinceStartup { get { return frameCount * frameSeconds; } }
 
         internal static void Advance()
         {
@@ -138,8 +140,11 @@ namespace UnityEngine
         public static int height = 768;
     }
 
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
     public struct Touch
     {
+        public TouchPhase phase;
         public Vector2 position;
         public Vector2 deltaPosition;
     }

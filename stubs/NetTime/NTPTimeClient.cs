@@ -1,0 +1,11 @@
+// Stand-in for the internet (NTP) time client: the machine's clock answers as the time server would.
+using System;
+
+namespace NetTime
+{
+    public static class NTPTimeClient
+    {
+        /// <summary>The current time, local as the callers read it.</summary>
+        public static DateTime GetInternetTime() { return DateTime.Now; }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for the China Telecom Egame 3.0 billing SDK's agent: a pay call logs and answers unpaid at once; a test may set answerPaid.
+using System;
+using UnityEngine;
+
+public class Egame3PayAgent : MonoBehaviour
+{
+    /// <summary>Set by a test only: pay calls then answer paid.</summary>
+    public static bool answerPaid;
+    public static event Action OnEgameSuccess, OnEgameFaild, OnEgameCancel;
+
+    public void PayMoneyByEgameSdk(string code, string desc)
+    {
+        Debug.Log("Egame3PayAgent.PayMoneyByEgameSdk " + code + " " + desc + (answerPaid ? ": paid" : ": not paid"));
+        (answerPaid ? OnEgameSuccess : OnEgameFaild)?.Invoke();
+    }
+}

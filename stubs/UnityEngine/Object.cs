@@ -114,7 +114,7 @@ namespace UnityEngine
             for (Type t = src.GetType(); t != null && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
-                        if (!f.IsInitOnly && !f.IsNotSerialized) f.SetValue(dst, CloneValue(f.GetValue(src), map));
+                        if (!f.IsInitOnly) f.SetValue(dst, CloneValue(f.GetValue(src), map));
         }
 
         static object CloneValue(object v, Dictionary<object, object> map)

@@ -42,7 +42,7 @@ public static class Host
         finally { Input.touches = new Touch[0]; }
     }
 
-    /// <summary>A tap on the IMGUI screen at screen coordinates (top-left origin), handled by the next frame.</summary>
+    /// <summary>A tap on the IMGUI screen at screen coordinates (top-left origin), handled in one frame run here.</summary>
     public static void Click(float x, float y)
     {
         GUI.click = new Vector2(x, y);

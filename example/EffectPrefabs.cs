@@ -27,6 +27,16 @@ public static partial class Prefabs
         GameObject effect = new GameObject("HitSpark");
         effect.AddComponent<XffectComponent>();
         Resources.Add(HitEffect, effect);
+
+        GameObject loading = new GameObject("Loading");
+        loading.AddComponent<UIPanel>();
+        LoadingAnimation animation = loading.AddComponent<LoadingAnimation>();
+        animation.bigTu = EffectChild(loading, "BigTu");
+        animation.bigTu.AddComponent<UISprite>().spriteName = "loading_big";
+        animation.samllTu = EffectChild(loading, "SmallTu");
+        animation.samllTu.AddComponent<UISprite>().spriteName = "loading_small";
+        EffectChild(loading, "LabLoading").AddComponent<UILabel>();
+        Resources.Add("FunctionPanel/Loading", loading);
     }
 
     /// <summary>A new child of that name under parent.</summary>

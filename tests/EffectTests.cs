@@ -128,4 +128,22 @@ public class EffectTests
         effect.free();
         Assert.Same(effect.go, new EffectPlayer(Prefabs.HitEffect).go);
     }
+
+    [Fact]
+    public void LoadingShowsItsTextAndTurnsItsSpritesOppositeWaysTheSmallOneTwiceAsFast()
+    {
+        var loading = (GameObject)Object.Instantiate(Resources.Load("FunctionPanel/Loading"));
+        var animation = loading.GetComponent<LoadingAnimation>();
+        Host.Frames(30);
+        Assert.Equal("加载中...", GameObjectUtil.findChild(loading, "LabLoading").GetComponent<UILabel>().text);
+        Assert.Equal(new Vector3(1, 1, 0).normalized, animation.bigTu.transform.rotation * Vector3.right);
+        Assert.Equal(new Vector3(0, -1, 0), animation.samllTu.transform.rotation * Vector3.right);
+
+        Object.Destroy(loading);
+        Host.Frames(1);
+        loading = (GameObject)Object.Instantiate(Resources.Load("FunctionPanel/Loading"));
+        loading.GetComponent<LoadingAnimation>().isPay = true;
+        Host.Frames(1);
+        Assert.Equal("请稍候...", GameObjectUtil.findChild(loading, "LabLoading").GetComponent<UILabel>().text);
+    }
 }

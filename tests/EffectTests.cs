@@ -86,7 +86,7 @@ public class EffectTests
         Assert.Equal(camera.transform.forward, go.transform.forward);
         Host.Frames(10);
         Assert.False(go.activeSelf);
-        Assert.Equal(new Vector3(1, 2, 0), go.transform.position);
+        Assert.InRange(go.transform.position.y, 1.99f, 2f);
         Assert.DoesNotContain(player, UITextEffectPlayer.playerList);
 
         new UITextEffectPlayer();

@@ -221,7 +221,7 @@ public class AllFunctionBtnClick : MonoBehaviour
 	{
 		if(PlayerStoreData.Instance.isFirstGetLoginGift == false)
 		{
-			PlayerStoreData.Instance.isFirstLoginGiftClose = true;
+			PlayerStoreData.Instance.isFirstGetLoginGift = true;
 			PlayerStoreData.Instance.SaveData();
 			
 			CommonFunction.gamePointHandle(GamePointState.IS_FIRSHT_GETLOGINGIFT);

@@ -247,7 +247,7 @@ public class DailySignPanelCenter : MonoBehaviour
 			{
 				DailySignGiftItem sItem = new DailySignGiftItem();
 				
-                sItem.Id = i + 2;
+                sItem.Id = int.Parse(idarray[i]);
 				
                 sItem.GiftPic = Resources.Load("Texture/Item/bg_" + idarray[i]) as Texture;
 				

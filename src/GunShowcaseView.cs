@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameSpace;
 
 /// <summary>
 /// Shop slide-panel page of up to two guns. The lower gun is optional.

@@ -419,6 +419,7 @@ public class MoneyPurchasePanel : MonoBehaviour {
         this.commodityIndex = commodityIndex;
         Debug.Log("支付信息:" + commodityIndex + "@" + buyDiam);
         string itemCode = getPayID(commodityIndex, buyDiam);
+        GameSpace.GameData.currentCode = itemCode;
 
         SetActiveOnTransaction(false);
         switch (GlobalPlayerInfo.Instance.payChannel) {
@@ -492,6 +493,7 @@ public class MoneyPurchasePanel : MonoBehaviour {
         }
 
         GameSpace.GameData.payFlag = true;
+        GameSpace.GameData.currentCode = payID;
 
         SetActiveOnTransaction(false);
         switch (GlobalPlayerInfo.Instance.payChannel) {

@@ -1,6 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using GameSpace;
 
 /// <summary>
 ///   任务界面及设置界面

@@ -619,6 +619,7 @@ public class SelectLevelEventHandle : MonoBehaviour {
         mission1.BigTitle1 = StaticGameScripts.GetSceneScript("Global").GetScript("TryThis");
 
         CommonFunction.ShowRenderTextureRole(PlayerStoreData.Instance.selectedCharID, weaponData.id, true);
+        SetlevelTaskData(mission1);
 
         return mission1;
     }

@@ -309,7 +309,7 @@ public class ShopGUI : MonoBehaviour
         }
     }
 
-    private void onEnable()
+    private void OnEnable()
     {
         GameData.shopGUI = this;
     }

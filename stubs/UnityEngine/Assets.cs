@@ -32,6 +32,9 @@ namespace UnityEngine
         public AudioClip clip;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; Debug.Log("Play sound " + (clip == null ? "(none)" : clip.name) + " on " + name); }
+        public float volume = 1f;
+        /// <summary>Starts at once: the stand-in keeps no audio clock.</summary>
+        public void PlayDelayed(float delay) { Play(); }
     }
 
     public class Animation : Behaviour

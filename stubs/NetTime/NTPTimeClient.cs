@@ -5,7 +5,10 @@ namespace NetTime
 {
     public static class NTPTimeClient
     {
+        /// <summary>The server's answer when set (a test's server clock); null means the machine's clock.</summary>
+        public static DateTime? serverTime;
+
         /// <summary>The current time, local as the callers read it.</summary>
-        public static DateTime GetInternetTime() { return DateTime.Now; }
+        public static DateTime GetInternetTime() { return serverTime ?? DateTime.Now; }
     }
 }

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// A hero model's animation clips.
+/// </summary>
+public class PlayerAnimation : MonoBehaviour
+{
+    public AnimationClip idle;
+}

@@ -53,7 +53,7 @@ namespace UnityEngine
 
         static void Pass(List<MonoBehaviour> list, Vector2? at)
         {
-            Event.current = new Event { click = at };
+            Event.current = new Event { click = at, mouse = at };
             foreach (MonoBehaviour mb in list)
             {
                 if (!mb.started || !mb.enabled || mb.IsDead || !mb.gameObject.activeInHierarchy) continue;
@@ -145,11 +145,26 @@ namespace UnityEngine
         public static void RotateAroundPivot(float angle, Vector2 pivotPoint) { GUI.matrix.rotation += angle; }
     }
 
+    public enum EventType { MouseDown, MouseDrag, Repaint, Used }
+
     /// <summary>The event an OnGUI pass handles; a mouse pass carries the pending click until a control takes it.</summary>
     public class Event
     {
         public static Event current;
-        internal Vector2? click;
+        internal Vector2? click, mouse;
+
+        public EventType type { get { return click != null ? EventType.MouseDown : mouse != null ? EventType.Used : EventType.Repaint; } }
+
+        /// <summary>The click's position in the innermost area's coordinates.</summary>
+        public Vector2 mousePosition
+        {
+            get
+            {
+                Vector2 m = mouse ?? new Vector2();
+                Rect a = GUI.areas.Count > 0 ? GUI.areas.Peek() : new Rect();
+                return new Vector2(m.x - a.x, m.y - a.y);
+            }
+        }
 
         /// <summary>No later control gets the click.</summary>
         public void Use() { click = null; }

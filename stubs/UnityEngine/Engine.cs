@@ -133,13 +133,13 @@ namespace UnityEngine
         public static void Frame()
         {
             foreach (MonoBehaviour mb in Behaviours())
-                if (!mb.started && mb.enabled && mb.awoken && !mb.IsDead)
+                if (!mb.started && mb.enabled && mb.awoken && !mb.IsDead && mb.gameObject.activeInHierarchy)
                 {
                     mb.started = true;
                     mb.CallMessage("Start", null, false);
                 }
             foreach (MonoBehaviour mb in Behaviours())
-                if (mb.started && mb.enabled && !mb.IsDead) mb.CallMessage("Update", null, false);
+                if (mb.started && mb.enabled && !mb.IsDead && mb.gameObject.activeInHierarchy) mb.CallMessage("Update", null, false);
             foreach (Invocation i in invokes.ToArray())
                 if (i.at <= Time.time && invokes.Remove(i) && !i.owner.IsDead) i.owner.CallMessage(i.method, null, false);
             StepAll(false);

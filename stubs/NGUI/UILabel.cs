@@ -1,0 +1,7 @@
+// Stand-in for NGUI's UILabel: the text it shows.
+using UnityEngine;
+
+public class UILabel : MonoBehaviour
+{
+    public string text;
+}

@@ -7,10 +7,11 @@ using UnityEngine;
 public class ShowBuyTokenPanel : MonoBehaviour
 {
     /// <summary>
-    /// Diamond pack index 0-3 through the scene's purchase panel and the pay channel.
+    /// Diamond pack index 0-3 through the scene's purchase panel and the pay channel, as CommonFunction.buyMoney starts it.
     /// </summary>
     public void AttemptBuyDiamond(int index)
     {
+        GameData.moneyPurchasePanel.checkInitPayMethod();
         GameData.moneyPurchasePanel.OnAttemptBuyDiamond(index, true);
     }
 

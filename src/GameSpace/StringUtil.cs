@@ -12,5 +12,14 @@ namespace GameSpace
         {
             return s == null ? string.Empty : s.Trim();
         }
+
+        /// <summary>
+        /// The value as a number; null or text that is not one gives 0.
+        /// </summary>
+        public static int chgInt(object o)
+        {
+            int value;
+            return o is int i ? i : int.TryParse(o?.ToString(), out value) ? value : 0;
+        }
     }
 }

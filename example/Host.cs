@@ -61,6 +61,8 @@ public static class Host
     public static List<string> ScreenLines()
     {
         var lines = new List<string>(GUI.drawn);
+        foreach (UILabel label in Resources.FindObjectsOfTypeAll(typeof(UILabel)))
+            if (label.gameObject.activeInHierarchy && label.enabled) lines.Add("UILabel " + label.name + " \"" + label.text + "\"");
         return lines;
     }
 

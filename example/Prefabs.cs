@@ -5,5 +5,7 @@ public static partial class Prefabs
 {
     public static void Register()
     {
+        DailyPanels();
+        CharacterModels();
     }
 }

@@ -42,6 +42,7 @@ public class DailyTaskPanelCenter : MonoBehaviour
         {
             return;
         }
+        Debug.Log("Daily task " + data.id + " claimed: " + data.Diamond + " diamonds");
         PlayerStoreData.Instance.Diamond += data.Diamond;
         data.Claim();
         PlayerStoreData.Instance.SaveData();

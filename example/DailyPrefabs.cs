@@ -80,7 +80,7 @@ public static partial class Prefabs
             item.starLight = starLight;
             rows.rows.Add(item);
         }
-        Button(Under(task, "Frame"), "btn_Close", "commonClosePanel");
+        Button(Under(task, "Frame"), "btn_CloseTask", "commonClosePanel");
         GameObject tabHandler = Under(Under(task, "Tabs"), "TabHandler");
         tabHandler.AddComponent<EventHandleFunction>();
         foreach (string tab in new[] { "ShowAchievementPanel", "ShowRankPanel", "ShowGiftTaskPanel" })

@@ -130,9 +130,10 @@ namespace UnityEngine
                 object result = m.Invoke(this, args);
                 if (result is IEnumerator routine) StartCoroutine(routine);
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.Log(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " in " + GetType().Name + "." + name + "\n" + e.InnerException.StackTrace);
+                Exception inner = e is TargetInvocationException t ? t.InnerException : e;
+                Debug.Log(inner.GetType().Name + ": " + inner.Message + " in " + GetType().Name + "." + name + "\n" + inner.StackTrace);
             }
             return true;
         }

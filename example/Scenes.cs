@@ -9,6 +9,9 @@ public static partial class Scenes
     {
         switch (name)
         {
+            case "BattleScene":
+                BattleScene();
+                break;
             default:
                 Debug.Log("scene " + name + " has no composed objects");
                 break;

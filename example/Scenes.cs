@@ -12,6 +12,9 @@ public static partial class Scenes
             case "BattleScene":
                 BattleScene();
                 break;
+            case "SelectLevel":
+                SelectLevel();
+                break;
             default:
                 Debug.Log("scene " + name + " has no composed objects");
                 break;

@@ -44,6 +44,7 @@ public class LevelClick : MonoBehaviour
         PlayerStoreData store = PlayerStoreData.Instance;
         if ((map.UnlockPayType == 0 ? store.Gold : store.Diamond) < map.UnlockPrice)
         {
+            Debug.Log("Map " + mapId + ": not enough to unlock");
             GameObject.Find("StringOnTask").GetComponent<TaskStringAll>().unLockWindow.transform.localPosition = new Vector3(0f, 0f, -300f);
             return;
         }

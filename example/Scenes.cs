@@ -15,6 +15,9 @@ public static partial class Scenes
             case "SelectLevel":
                 SelectLevel();
                 break;
+            case "Shop":
+                Shop();
+                break;
             default:
                 Debug.Log("scene " + name + " has no composed objects");
                 break;

@@ -64,23 +64,32 @@ public class SkillShowcaseView : ITouchSlidePanelView
 				commonData.selectedSkillID = data.SkillID;
 		}
 		
-		// next is the level the buttons buy: 1 for a skill not owned yet.
+		// next is the level the buttons buy: 1 for a skill not owned yet. Below the level it needs, it can
+		// only be bought early, in diamonds.
 		CharacterSkillData owned = PlayerStoreData.Instance.SelectedChar.GetSkill(data.SkillID);
 		int lv = owned != null ? owned.skillLevel : 0;
 		int next = lv + 1;
+		bool locked = next <= data.MaxSkillLv && PlayerStoreData.Instance.Level < data.GetNeedLevel(next);
 		if(owned != null)
 		{
 			GUI.Label(CsGUI.CRect(posX+160,posY+152,100,30,CsGUI.UIRelative.AllRelative),"Level:" + lv,commonData.skillLevelStyle);
 		}
 		
-		if(next <= data.MaxSkillLv && PlayerStoreData.Instance.Level < data.GetNeedLevel(next))
+		if(locked)
 		{
-			// The hero's level is too low: ask for it, or buy the level early in diamonds.
-			GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),(Texture)commonData.lockIcon);
-			if(GUI.Button(CsGUI.CRect(posX+8,posY+202,138,60,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript("NeedLevel")+data.GetNeedLevel(next),commonData.operateItemStyleL))
+			string needLevel = commonData.scripts.GetScript("NeedLevel")+data.GetNeedLevel(next);
+			if(owned == null)
 			{
-				Event.current.Use();
-				commonData.NotReachLevelAquire();
+				GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),(Texture)commonData.lockIcon);
+				if(GUI.Button(CsGUI.CRect(posX+8,posY+202,138,60,CsGUI.UIRelative.AllRelative),needLevel,commonData.operateItemStyleL))
+				{
+					Event.current.Use();
+					commonData.NotReachLevelAquire();
+				}
+			}
+			else
+			{
+				GUI.Label(CsGUI.CRect(posX+10,posY+150,140,30,CsGUI.UIRelative.AllRelative),needLevel,commonData.goldPriceStyle);
 			}
 			if(GUI.Button(CsGUI.CRect(posX+145,posY+200,90,65,CsGUI.UIRelative.AllRelative),"       " + data.GetBuyIgnoreLv(next),commonData.buyItemIgnoreLevelStyle))
 			{
@@ -88,10 +97,8 @@ public class SkillShowcaseView : ITouchSlidePanelView
 				commonData.UpgradeSkillIgnore(data, next);
 			}
 			GUI.DrawTexture(CsGUI.CRect(posX+155,posY+216,30,30,CsGUI.UIRelative.AllRelative),(Texture)commonData.diamondIcon);
-			return;
 		}
-		
-		if(next <= data.MaxSkillLv)
+		else if(next <= data.MaxSkillLv)
 		{
 			GUI.DrawTexture(CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),(Texture)(data.UseGold(next)?commonData.goldIcon:commonData.diamondIcon));
 			GUI.Label(CsGUI.CRect(posX+45,posY+150,100,30,CsGUI.UIRelative.AllRelative),data.GetUpgradePrice(next).ToString(),commonData.goldPriceStyle);
@@ -99,7 +106,7 @@ public class SkillShowcaseView : ITouchSlidePanelView
 		
 		if(owned == null)
 		{
-			if(GUI.Button(CsGUI.CRect(posX+60,posY+200,120,65,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript(0),commonData.buyItemStyle))//购买
+			if(!locked && GUI.Button(CsGUI.CRect(posX+60,posY+200,120,65,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript(0),commonData.buyItemStyle))
 			{
 				Event.current.Use();
 				commonData.UpgradeSkill(data, 1);
@@ -109,13 +116,13 @@ public class SkillShowcaseView : ITouchSlidePanelView
 		
 		// Equip is greyed out while the skill sits in a slot, Upgrade at the top level.
 		GUI.enabled = System.Array.IndexOf(PlayerStoreData.Instance.SelectedChar.outfit.currentSkill, data.SkillID) < 0;
-		if(GUI.Button(CsGUI.CRect(posX+13,posY+200,110,65,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript(1),commonData.operateItemStyle))//装备
+		if(GUI.Button(CsGUI.CRect(posX+13,posY+200,110,65,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript(1),commonData.operateItemStyle))
 		{
 			Event.current.Use();
 			commonData.EquipSkill(data.SkillID);
 		}
 		GUI.enabled = next <= data.MaxSkillLv;
-		if(GUI.Button(CsGUI.CRect(posX+125,posY+200,110,65,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript(2),commonData.operateItemStyle))//升级
+		if(!locked && GUI.Button(CsGUI.CRect(posX+125,posY+200,110,65,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript(2),commonData.operateItemStyle))
 		{
 			Event.current.Use();
 			commonData.UpgradeSkill(data, next);

@@ -51,8 +51,11 @@ public class LevelSelectTests
     }
 
     [Fact]
-    public void ConfirmingTheOfferClosesItAndOpensTheStartWindow()
+    public void TheOfferClosesOrOnConfirmingOpensTheStartWindow()
     {
+        Tap("Level201");
+        Tap("btn_CloseTry");
+        Assert.Equal(1200, Y("LevelTaskMission1"));
         Tap("Level201");
         Tap("btn_SureTry");
         Assert.Equal(1200, Y("LevelTaskMission1"));
@@ -179,6 +182,8 @@ public class LevelSelectTests
         CloseAGiftSignPanel();
         Assert.Equal(0, Y("LevelTaskMission2"));
         Assert.Equal("开始游戏", GameObject.Find("btn_StartGame2").GetComponentInChildren<UILabel>().text);
+        Tap("btn_CloseItem");
+        Assert.Equal(1200, Y("LevelTaskMission2"));
         Tap("btn_LookItem");
         Assert.Equal("Shop", Application.loadedLevelName);
         Assert.Equal(ShopCategory.Package, GlobalPlayerInfo.Instance.shopSceneInfo.defaultCategory);
@@ -226,12 +231,13 @@ public class LevelSelectTests
     }
 
     [Theory]
-    [InlineData("SelectLevelGoBack", "SelectHero")]
-    [InlineData("SelectLevelWheelClick", "LuckyWheel")]
-    [InlineData("selectLevelShopClick", "Shop")]
-    public void NavigationLoadsItsSceneKeepingGlobalData(string handler, string scene)
+    [InlineData("AllClickEvent SelectLevelGoBack", "SelectHero")]
+    [InlineData("AllClickEvent SelectLevelWheelClick", "LuckyWheel")]
+    [InlineData("AllClickEvent selectLevelShopClick", "Shop")]
+    [InlineData("btn_Endless OnClick", "MainMenu")]
+    public void NavigationLoadsItsSceneKeepingGlobalData(string command, string scene)
     {
-        Host.Run("send AllClickEvent " + handler);
+        Host.Run("send " + command);
         Assert.Equal(scene, Application.loadedLevelName);
         Assert.NotNull(GlobalPlayerInfo.Instance);
     }

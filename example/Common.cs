@@ -51,4 +51,14 @@ public static partial class Scenes
             panel.texGoldPack[i] = new Texture2D(120, 120) { name = "GoldPack" + i };
         }
     }
+
+    /// <summary>
+    /// A new child object of that name.
+    /// </summary>
+    public static GameObject AddChild(GameObject parent, string name)
+    {
+        GameObject child = new GameObject(name);
+        child.transform.parent = parent.transform;
+        return child;
+    }
 }

@@ -8,5 +8,6 @@ public static partial class Prefabs
         DailyPanels();
         CharacterModels();
         FunctionPanels();
+        HeroPanels();
     }
 }

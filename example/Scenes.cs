@@ -15,6 +15,12 @@ public static partial class Scenes
             case "SelectLevel":
                 SelectLevel();
                 break;
+            case "SelectHero":
+                SelectHero();
+                break;
+            case "LuckyWheel":
+                LuckyWheel();
+                break;
             case "Shop":
                 Shop();
                 break;

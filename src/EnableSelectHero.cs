@@ -25,6 +25,7 @@ public class EnableSelectHero : MonoBehaviour
         pointOutIcon.gameObject.SetActive(PlayerStoreData.Instance.isNewTask);
         HeroBtnOnClick(PlayerStoreData.Instance.selectedCharID);
         ShowGoldDFILevel();
+        setHeroAttribute();
     }
 
     /// <summary>
@@ -38,6 +39,7 @@ public class EnableSelectHero : MonoBehaviour
             model.SetActive(model.name.Contains(classNames[heroId - 1]));
         }
         bool locked = PlayerStoreData.Instance.charData[heroId - 1].isLocked;
+        Debug.Log("Hero " + heroId + (locked ? " locked" : ""));
         unlockButton.SetActive(locked);
         startButton.SetActive(!locked);
     }
@@ -48,8 +50,9 @@ public class EnableSelectHero : MonoBehaviour
     public void setHeroAttribute()
     {
         PlayerStoreData store = PlayerStoreData.Instance;
-        attributeLabel.text = "Exp " + store.Exp + "/" + StaticGameData.GetLevelExp(store.Level) + " "
-            + string.Join(" ", store.innateList.Select(i => i.innateID + ":Lv" + i.innateLv));
+        attributeLabel.text = "Exp " + store.Exp + "/" + StaticGameData.GetLevelExp(store.Level)
+            + string.Concat(store.innateList.Select(i => " " + i.innateID + ":Lv" + i.innateLv));
+        Debug.Log(heroName.text + " " + attributeLabel.text);
     }
 
     public void ShowGoldDFILevel()

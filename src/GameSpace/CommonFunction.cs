@@ -76,6 +76,7 @@ namespace GameSpace
                 Debug.Log("zhiFuOther " + payID + ": no purchase panel");
                 return;
             }
+            GameData.moneyPurchasePanel.checkInitPayMethod();
             panelLock();
             GameData.moneyPurchasePanel.OnAttemptBuyOther(payID);
         }

@@ -5,6 +5,7 @@ public static partial class Prefabs
 {
     public static void Register()
     {
+        RegisterEffects();
         DailyPanels();
         CharacterModels();
         FunctionPanels();

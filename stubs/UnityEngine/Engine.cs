@@ -190,7 +190,7 @@ namespace UnityEngine
             coroutines.Remove(co);
         }
 
-        /// <summary>Empties the scene, the queues, the clock and PlayerPrefs (between tests).</summary>
+        /// <summary>Empties the scene and the queues and restores the time scale (between games).</summary>
         public static void Reset()
         {
             foreach (GameObject root in roots.ToArray()) DestroyNow(root);

@@ -22,10 +22,9 @@ namespace UnityEngine
             frameCount++;
         }
 
+        /// <summary>A fresh game runs at normal speed; the clock itself goes on, as the game's own clocks read it.</summary>
         internal static void Reset()
         {
-            time = 0;
-            frameCount = 0;
             timeScale = 1f;
         }
     }

@@ -6,5 +6,9 @@ public static partial class Prefabs
     public static void Register()
     {
         RegisterEffects();
+        DailyPanels();
+        CharacterModels();
+        FunctionPanels();
+        HeroPanels();
     }
 }

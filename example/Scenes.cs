@@ -9,6 +9,21 @@ public static partial class Scenes
     {
         switch (name)
         {
+            case "BattleScene":
+                BattleScene();
+                break;
+            case "SelectLevel":
+                SelectLevel();
+                break;
+            case "SelectHero":
+                SelectHero();
+                break;
+            case "LuckyWheel":
+                LuckyWheel();
+                break;
+            case "Shop":
+                Shop();
+                break;
             default:
                 Debug.Log("scene " + name + " has no composed objects");
                 break;

@@ -61,4 +61,15 @@ public static partial class Scenes
         child.transform.parent = parent.transform;
         return child;
     }
+
+    /// <summary>
+    /// A new child button whose tap sends function to target (to itself when target is null), as NGUI's UIButtonMessage does.
+    /// </summary>
+    public static GameObject AddButton(GameObject parent, string name, GameObject target, string function)
+    {
+        UIButtonMessage message = AddChild(parent, name).AddComponent<UIButtonMessage>();
+        message.target = target;
+        message.functionName = function;
+        return message.gameObject;
+    }
 }

@@ -6,46 +6,33 @@ public static partial class Prefabs
     /// <summary>FunctionPanel/DailySignPanel and FunctionPanel/DailyTaskPanel.</summary>
     static void DailyPanels()
     {
-        GameObject Under(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.parent = parent.transform;
-            return go;
-        }
-        void Wire(GameObject button, GameObject target, string function)
-        {
-            var message = button.AddComponent<UIButtonMessage>();
-            message.target = target;
-            message.functionName = function;
-        }
         GameObject Button(GameObject parent, string name, string function)
         {
-            GameObject button = Under(parent, name);
+            GameObject button = Scenes.AddButton(parent, name, null, function);
             button.AddComponent<AllFunctionBtnClick>();
-            Wire(button, button, function);
             return button;
         }
 
         var sign = new GameObject("DailySignPanel");
-        GameObject panelOut = Under(sign, "PanelOut"), days = Under(panelOut, "DayBtns"), gifts = Under(panelOut, "GiftInfos");
+        GameObject panelOut = Scenes.AddChild(sign, "PanelOut"), days = Scenes.AddChild(panelOut, "DayBtns"), gifts = Scenes.AddChild(panelOut, "GiftInfos");
         var center = panelOut.AddComponent<DailySignPanelCenter>();
         center.AllDayBtns = new List<GameObject>();
         for (int d = 1; d <= 7; d++)
         {
             GameObject day = Button(days, "Day" + d, "WeekButtonClick");
-            Under(day, "Sprite").AddComponent<UISprite>();
-            Under(day, "Label").AddComponent<UILabel>().text = "签到" + d;
+            Scenes.AddChild(day, "Sprite").AddComponent<UISprite>();
+            Scenes.AddChild(day, "Label").AddComponent<UILabel>().text = "签到" + d;
             center.AllDayBtns.Add(day);
         }
         center.btnGet = Button(panelOut, "btnGet", "ReceiveDailyGain");
         center.btnGet.AddComponent<BoxCollider>();
-        Under(center.btnGet, "Sprite").AddComponent<UISprite>();
+        Scenes.AddChild(center.btnGet, "Sprite").AddComponent<UISprite>();
         center.GiftInfos = new List<GameObject>();
         for (int i = 0; i < 5; i++)
         {
-            GameObject slot = Under(gifts, "Gift" + i);
-            Under(slot, "Count").AddComponent<UILabel>();
-            Under(slot, "Icon").AddComponent<UITexture>();
+            GameObject slot = Scenes.AddChild(gifts, "Gift" + i);
+            Scenes.AddChild(slot, "Count").AddComponent<UILabel>();
+            Scenes.AddChild(slot, "Icon").AddComponent<UITexture>();
             center.GiftInfos.Add(slot);
         }
         center.GainGold = new Texture2D(64, 64) { name = "gold" };
@@ -59,32 +46,31 @@ public static partial class Prefabs
         var starLight = new Texture2D(32, 32) { name = "starLight" };
         for (int i = 0; i < DailyTaskData.All.Count; i++)
         {
-            GameObject row = Under(task, "Task" + (i + 1));
+            GameObject row = Scenes.AddChild(task, "Task" + (i + 1));
             var item = row.AddComponent<DailyTaskItemCenter>();
-            item.Title = Under(row, "Title").AddComponent<UILabel>();
-            item.Context1 = Under(row, "Context1").AddComponent<UILabel>();
-            item.DfiNum = Under(row, "DfiNum").AddComponent<UILabel>();
-            item.DoneTime = Under(row, "DoneTime").AddComponent<UILabel>();
-            item.MgreenLine = Under(row, "MgreenLine").AddComponent<UITexture>();
-            item.AchievePic = Under(row, "AchievePic").AddComponent<UITexture>();
-            item.FinishIcon = Under(row, "FinishIcon").AddComponent<UITexture>();
+            item.Title = Scenes.AddChild(row, "Title").AddComponent<UILabel>();
+            item.Context1 = Scenes.AddChild(row, "Context1").AddComponent<UILabel>();
+            item.DfiNum = Scenes.AddChild(row, "DfiNum").AddComponent<UILabel>();
+            item.DoneTime = Scenes.AddChild(row, "DoneTime").AddComponent<UILabel>();
+            item.MgreenLine = Scenes.AddChild(row, "MgreenLine").AddComponent<UITexture>();
+            item.AchievePic = Scenes.AddChild(row, "AchievePic").AddComponent<UITexture>();
+            item.FinishIcon = Scenes.AddChild(row, "FinishIcon").AddComponent<UITexture>();
             item.FinishIcon.enabled = false;
-            item.DiamondIcon = Under(row, "DiamondIcon").AddComponent<UITexture>();
-            item.ButtonGetAhReward = Under(row, "ButtonGetAhReward").AddComponent<UIImageButton>();
-            Wire(item.ButtonGetAhReward.gameObject, row, "getDailyTaskReward");
-            item.ButtonNotGetAhReward = Under(row, "ButtonNotGetAhReward").AddComponent<UIImageButton>();
-            item.notLight = Under(row, "notLight");
+            item.DiamondIcon = Scenes.AddChild(row, "DiamondIcon").AddComponent<UITexture>();
+            item.ButtonGetAhReward = Scenes.AddButton(row, "ButtonGetAhReward", row, "getDailyTaskReward").AddComponent<UIImageButton>();
+            item.ButtonNotGetAhReward = Scenes.AddChild(row, "ButtonNotGetAhReward").AddComponent<UIImageButton>();
+            item.notLight = Scenes.AddChild(row, "notLight");
             item.notLight.AddComponent<UITexture>();
             item.Stars = new List<UITexture>();
-            for (int s = 0; s < 3; s++) item.Stars.Add(Under(row, "Star" + s).AddComponent<UITexture>());
+            for (int s = 0; s < 3; s++) item.Stars.Add(Scenes.AddChild(row, "Star" + s).AddComponent<UITexture>());
             item.starLight = starLight;
             rows.rows.Add(item);
         }
-        Button(Under(task, "Frame"), "btn_CloseTask", "commonClosePanel");
-        GameObject tabHandler = Under(Under(task, "Tabs"), "TabHandler");
+        Button(Scenes.AddChild(task, "Frame"), "btn_CloseTask", "commonClosePanel");
+        GameObject tabHandler = Scenes.AddChild(Scenes.AddChild(task, "Tabs"), "TabHandler");
         tabHandler.AddComponent<EventHandleFunction>();
         foreach (string tab in new[] { "ShowAchievementPanel", "ShowRankPanel", "ShowGiftTaskPanel" })
-            Wire(Under(tabHandler, tab), tabHandler, tab);
+            Scenes.AddButton(tabHandler, tab, tabHandler, tab);
         Resources.Add("FunctionPanel/DailyTaskPanel", task);
     }
 }

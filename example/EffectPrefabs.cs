@@ -15,13 +15,13 @@ public static partial class Prefabs
         number.AddComponent<UIPanel>();
         for (int i = 0; i < 6; i++)
         {
-            EffectChild(number, "T" + i).AddComponent<UISprite>().transform.localPosition = new Vector3(i * 32, 0, 0);
+            Scenes.AddChild(number, "T" + i).AddComponent<UISprite>().transform.localPosition = new Vector3(i * 32, 0, 0);
         }
         Resources.Add("UI_HPNumber", number);
 
         GameObject text = new GameObject("UI_TextEffect");
         text.AddComponent<UIPanel>();
-        EffectChild(text, "Message").AddComponent<UILabel>();
+        Scenes.AddChild(text, "Message").AddComponent<UILabel>();
         Resources.Add("UI_TextEffect", text);
 
         GameObject effect = new GameObject("HitSpark");
@@ -31,19 +31,11 @@ public static partial class Prefabs
         GameObject loading = new GameObject("Loading");
         loading.AddComponent<UIPanel>();
         LoadingAnimation animation = loading.AddComponent<LoadingAnimation>();
-        animation.bigTu = EffectChild(loading, "BigTu");
+        animation.bigTu = Scenes.AddChild(loading, "BigTu");
         animation.bigTu.AddComponent<UISprite>().spriteName = "loading_big";
-        animation.samllTu = EffectChild(loading, "SmallTu");
+        animation.samllTu = Scenes.AddChild(loading, "SmallTu");
         animation.samllTu.AddComponent<UISprite>().spriteName = "loading_small";
-        EffectChild(loading, "LabLoading").AddComponent<UILabel>();
+        Scenes.AddChild(loading, "LabLoading").AddComponent<UILabel>();
         Resources.Add("FunctionPanel/Loading", loading);
-    }
-
-    /// <summary>A new child of that name under parent.</summary>
-    static GameObject EffectChild(GameObject parent, string name)
-    {
-        GameObject go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go;
     }
 }

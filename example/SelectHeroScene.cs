@@ -14,10 +14,7 @@ public static partial class Scenes
         handler.AddComponent<EventHandleFunction>();
         GameObject Button(GameObject parent, string name, string function)
         {
-            UIButtonMessage button = AddChild(parent, name).AddComponent<UIButtonMessage>();
-            button.target = handler;
-            button.functionName = function;
-            return button.gameObject;
+            return AddButton(parent, name, handler, function);
         }
 
         GameObject inPanel = new GameObject("InPanel");

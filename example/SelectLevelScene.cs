@@ -9,34 +9,21 @@ public static partial class Scenes
     /// </summary>
     static void SelectLevel()
     {
-        GameObject Under(GameObject parent, string name)
-        {
-            var go = new GameObject(name);
-            go.transform.parent = parent.transform;
-            return go;
-        }
         GameObject Hidden(string name, float z)
         {
             var go = new GameObject(name);
             go.transform.localPosition = new Vector3(0f, 1200f, z);
             return go;
         }
-        UIButtonMessage Button(GameObject parent, string name, GameObject target, string function)
-        {
-            var message = Under(parent, name).AddComponent<UIButtonMessage>();
-            message.target = target;
-            message.functionName = function;
-            return message;
-        }
         UILabel[] Labels(GameObject parent, params string[] names)
         {
             var labels = new UILabel[names.Length];
-            for (int i = 0; i < names.Length; i++) labels[i] = Under(parent, names[i]).AddComponent<UILabel>();
+            for (int i = 0; i < names.Length; i++) labels[i] = AddChild(parent, names[i]).AddComponent<UILabel>();
             return labels;
         }
         UITexture[] Pictures(GameObject parent)
         {
-            return new[] { Under(parent, "ItemPic").AddComponent<UITexture>(), Under(parent, "TokenPic").AddComponent<UITexture>() };
+            return new[] { AddChild(parent, "ItemPic").AddComponent<UITexture>(), AddChild(parent, "TokenPic").AddComponent<UITexture>() };
         }
 
         AddGlobalData();
@@ -48,10 +35,10 @@ public static partial class Scenes
         se.TuDiamond = new Texture2D(32, 32) { name = "diamond" };
 
         GameObject start = Hidden("LevelTaskPanel", -200f);
-        Button(start, "btn_Start", handle, "LevelTaskStartClick");
-        Button(start, "btn_ChangeGun", handle, "ChangeWUQIClick");
-        Button(start, "btn_CloseStart", handle, "LevelTaskClose");
-        se.autoFireImage = Under(Button(start, "btn_AutoFire", handle, "ImproveAutoFire").gameObject, "AutoFireImage");
+        AddButton(start, "btn_Start", handle, "LevelTaskStartClick");
+        AddButton(start, "btn_ChangeGun", handle, "ChangeWUQIClick");
+        AddButton(start, "btn_CloseStart", handle, "LevelTaskClose");
+        se.autoFireImage = AddChild(AddButton(start, "btn_AutoFire", handle, "ImproveAutoFire"), "AutoFireImage");
         se.autoFireImage.SetActive(false);
 
         var strings = new GameObject("StringOnTask");
@@ -64,35 +51,35 @@ public static partial class Scenes
         GameObject weapon = Hidden("LevelTaskMission1", -200f);
         task.mission1Labels = Labels(weapon, "BigTitle", "ItemName", "ItemDes", "ShaShang", "TokenCount");
         task.mission1Pictures = Pictures(weapon);
-        task.weaponSureButton = Button(weapon, "btn_SureTry", handle, "LevelTaskClickOK");
-        Button(weapon, "btn_CloseTry", handle, "LevelTask1Close");
-        Button(Under(weapon, "BuyItemBox"), "btn_BuyItem", handle, "LevelTaskBuyItem");
+        task.weaponSureButton = AddButton(weapon, "btn_SureTry", handle, "LevelTaskClickOK").GetComponent<UIButtonMessage>();
+        AddButton(weapon, "btn_CloseTry", handle, "LevelTask1Close");
+        AddButton(AddChild(weapon, "BuyItemBox"), "btn_BuyItem", handle, "LevelTaskBuyItem");
 
         GameObject item = Hidden("LevelTaskMission2", -200f);
-        GameObject startGame = Button(item, "btn_StartGame2", handle, "LevelTask2ClickOK").gameObject;
+        GameObject startGame = AddButton(item, "btn_StartGame2", handle, "LevelTask2ClickOK");
         task.mission2Labels = Labels(item, "BigTitle", "ItemName", "ItemDes", "TokenCount").Concat(Labels(startGame, "Label")).ToArray();
         task.mission2Pictures = Pictures(item);
-        Button(item, "btn_LookItem", handle, "LevelTaskBuyItem2");
-        Button(item, "btn_CloseItem", handle, "LevelTask2Close");
+        AddButton(item, "btn_LookItem", handle, "LevelTaskBuyItem2");
+        AddButton(item, "btn_CloseItem", handle, "LevelTask2Close");
 
         task.unLockWindow = Hidden("NotEnoughLevel", -300f);
-        Button(task.unLockWindow, "btn_WaitMin", handle, "WaitMin");
-        Button(task.unLockWindow, "btn_Endless", handle, "UnlockEndlessMode");
-        Button(task.unLockWindow, "btn_GoldNotEnough", handle, "GlodNotEnoughLevel");
-        Button(task.unLockWindow, "btn_DiamondNotEnough", handle, "DiamondNotEnoughLevel");
-        Button(task.unLockWindow, "btn_CloseNotEnough", handle, "CloseNotEnough");
+        AddButton(task.unLockWindow, "btn_WaitMin", handle, "WaitMin");
+        AddButton(task.unLockWindow, "btn_Endless", handle, "UnlockEndlessMode");
+        AddButton(task.unLockWindow, "btn_GoldNotEnough", handle, "GlodNotEnoughLevel");
+        AddButton(task.unLockWindow, "btn_DiamondNotEnough", handle, "DiamondNotEnoughLevel");
+        AddButton(task.unLockWindow, "btn_CloseNotEnough", handle, "CloseNotEnough");
 
         GameObject unlock = Hidden("UnLockMap", -185f);
         unlock.AddComponent<SaveData>();
-        Button(unlock, "btn_SureUnlock", handle, "LevelTaskUnLockMapItem");
-        Button(unlock, "btn_CancelUnlock", handle, "LevelTaskCancelUnLockMap");
-        Button(Hidden("OpenScenePanel", -185f), "btn_CloseOpenScene", handle, "CloseUnLockWarn");
+        AddButton(unlock, "btn_SureUnlock", handle, "LevelTaskUnLockMapItem");
+        AddButton(unlock, "btn_CancelUnlock", handle, "LevelTaskCancelUnLockMap");
+        AddButton(Hidden("OpenScenePanel", -185f), "btn_CloseOpenScene", handle, "CloseUnLockWarn");
 
         for (int map = 201; map <= 204; map++)
         {
             var level = new GameObject("Level" + map).AddComponent<LevelClick>();
             level.MapID = map;
-            level.lockIcon = Under(level.gameObject, "Lock");
+            level.lockIcon = AddChild(level.gameObject, "Lock");
         }
     }
 }

@@ -28,17 +28,7 @@ public class CheapSongData
         {
             store.Diamond -= pack.Price;
         }
-        foreach (PackElement element in pack.elements)
-        {
-            if (element.elemID > 2000)
-            {
-                store.BuyItem(element.elemID, element.num);
-            }
-            else
-            {
-                store.BuyGun(element.elemID);
-            }
-        }
+        pack.GiveToPlayer();
         store.SaveData();
         return true;
     }

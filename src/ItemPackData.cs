@@ -10,6 +10,24 @@ public class ItemPackData : ItemData
     [XmlAttribute] public int levelLock;
     [XmlAttribute] public string Describe;
     [XmlElement("PackElement")] public List<PackElement> elements = new List<PackElement>();
+
+    /// <summary>
+    /// Gives the player its items, with their counts, and its guns, each once (what a pack bought in the shop gives).
+    /// </summary>
+    public void GiveToPlayer()
+    {
+        foreach (PackElement element in elements)
+        {
+            if (element.elemID > 2000)
+            {
+                PlayerStoreData.Instance.BuyItem(element.elemID, element.num);
+            }
+            else
+            {
+                PlayerStoreData.Instance.BuyGun(element.elemID);
+            }
+        }
+    }
 }
 
 /// <summary>

@@ -20,21 +20,11 @@ public class LoginGiftManager : MonoBehaviour
     }
 
     /// <summary>
-    /// After the paid charge: gives the pack's items (ids above 2000) and guns, saves, and returns the price.
+    /// After the paid charge: gives the pack, saves, and returns the price.
     /// </summary>
     public string buyItemSuccess(string code)
     {
-        foreach (PackElement element in StaticGameData.ItemPackMap[packID].elements)
-        {
-            if (element.elemID > 2000)
-            {
-                PlayerStoreData.Instance.BuyItem(element.elemID, element.num);
-            }
-            else
-            {
-                PlayerStoreData.Instance.BuyGun(element.elemID);
-            }
-        }
+        StaticGameData.ItemPackMap[packID].GiveToPlayer();
         PlayerStoreData.Instance.SaveData();
         return price;
     }

@@ -15,21 +15,11 @@ public class YiJiaoRecharge : MonoBehaviour
     }
 
     /// <summary>
-    /// After the paid pack: gives its items (ids above 2000) and guns, and saves.
+    /// After the paid pack: gives it and saves.
     /// </summary>
     public void YiJiaoSyncItemData()
     {
-        foreach (PackElement element in StaticGameData.ItemPackMap[packID].elements)
-        {
-            if (element.elemID > 2000)
-            {
-                PlayerStoreData.Instance.BuyItem(element.elemID, element.num);
-            }
-            else
-            {
-                PlayerStoreData.Instance.BuyGun(element.elemID);
-            }
-        }
+        StaticGameData.ItemPackMap[packID].GiveToPlayer();
         PlayerStoreData.Instance.SaveData();
     }
 }

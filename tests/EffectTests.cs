@@ -74,7 +74,7 @@ public class EffectTests
     public void TextPopupRisesByItsHeightWhileFadingFacesTheCameraAndFreesItself()
     {
         GameObject camera = new GameObject("Camera3D");
-        camera.transform.rotation = Quaternion.Euler(30, 0, 0);
+        camera.transform.rotation = Quaternion.Euler(new Vector3(30, 0, 0));
         GameData.camera = camera.AddComponent<Camera>();
         var player = new UITextEffectPlayer();
         GameObject go = GameData.ui3DAnchorGO.transform.GetChild(0).gameObject;

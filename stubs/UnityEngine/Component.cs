@@ -58,12 +58,6 @@ namespace UnityEngine
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-    public sealed class WaitForSeconds : YieldInstruction
-    {
-        internal float until;
-        public WaitForSeconds(float seconds) { until = Time.time + seconds; }
-    }
-
     public class MonoBehaviour : Behaviour
     {
         internal bool awoken, started;
@@ -77,11 +71,6 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName)
-        {
-            return StartCoroutine((IEnumerator)FindMethod(methodName, 0).Invoke(this, null));
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in Engine.coroutines) if (co.owner == (object)this) co.done = true;
@@ -92,13 +81,6 @@ namespace UnityEngine
         {
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time });
         }
-
-        public void CancelInvoke()
-        {
-            Engine.invokes.RemoveAll(i => i.owner == (object)this);
-        }
-
-        public static void print(object message) { Debug.Log(message); }
 
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 

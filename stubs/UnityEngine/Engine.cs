@@ -162,8 +162,6 @@ namespace UnityEngine
             {
                 if (co.done || co.owner.IsDead) { coroutines.Remove(co); continue; }
                 if ((co.wait is WaitForEndOfFrame) != endOfFrame) continue;
-                if (co.wait is WaitForSeconds w && w.until > Time.time) continue;
-                if (co.wait is Coroutine inner && !inner.done) continue;
                 Step(co);
             }
         }

@@ -42,23 +42,12 @@ namespace UnityEngine
             return original is GameObject ? clone : (Object)map[original];
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object o = Instantiate(original);
-            Transform t = o is GameObject g ? g.transform : ((Component)o).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return o;
-        }
-
         /// <summary>Deferred to the end of the frame; until then the object is still found and non-null.</summary>
         public static void Destroy(Object obj)
         {
             if (obj is null || obj.IsDead) return;
             Engine.destroyQueue.Add(obj);
         }
-
-        public static void Destroy(Object obj, float t) { Destroy(obj); }
 
         public static void DestroyImmediate(Object obj)
         {

@@ -357,7 +357,7 @@ public class AllFunctionBtnClick : MonoBehaviour
 		{
 			GameObject.Find("FirstChong_old").GetComponent<FirstChongZhiPanel>().GetAllChongZhiItem();
 		}else{
-			GameObject.Find("EventHandle").GetComponent<EventHandleFunction>().BuyDFIClick();
+			GameObject.Find(Application.loadedLevelName != "SelectLevel" ? "EventHandle" : "AllClickEvent").GetComponent<EventHandleFunction>().BuyDFIClick();
 		}
 	}
 	

@@ -73,6 +73,15 @@ public class PanelTests
     }
 
     [Fact]
+    public void BeforeAnyChargeTheFirstChargePageAwardOpensTheDiamondPurchase()
+    {
+        Open("DayGiftClick");
+        Tap("btn_FirstOld");
+        Tap("btn_AwardOld");
+        Assert.NotNull(GameObject.Find("ConversionPanel"));
+    }
+
+    [Fact]
     public void FirstChargePanelSendsTheUnchargedToDiamondsHidesItsButtonOnceChargedAndCloses()
     {
         Store.ShouChongGiftType = 1;

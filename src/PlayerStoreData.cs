@@ -133,8 +133,10 @@ public class PlayerStoreData
     public bool EndlessHasUnlock;
     public int EndlessTimesToday;
     public int ChallengeEndlessTimes;
+    /// <summary>Battles started since the last gift panel.</summary>
     public int EnterBattleCount;
-    public int EnterStartCount;
+    /// <summary>EnterBattleCount under the name the start paths count it by.</summary>
+    public int EnterStartCount { get { return EnterBattleCount; } set { EnterBattleCount = value; } }
     /// <summary>The current map id (not saved).</summary>
     public int CurrentID;
     /// <summary>The maps the player has opened.</summary>
@@ -342,7 +344,6 @@ public class PlayerStoreData
         PlayerPrefs.SetInt("EndlessTimesToday", EndlessTimesToday);
         PlayerPrefs.SetInt("ChallengeEndlessTimes", ChallengeEndlessTimes);
         PlayerPrefs.SetInt("EnterBattleCount", EnterBattleCount);
-        PlayerPrefs.SetInt("EnterStartCount", EnterStartCount);
         PlayerPrefs.SetString("openMapList", JoinInts(openMapList));
         PlayerPrefs.SetString("guideIdentifierList", JoinInts(guideIdentifierList.Select(g => (int)g)));
         PlayerPrefs.SetString("innateCDEnd", innateCDEnd.Ticks.ToString());
@@ -403,7 +404,6 @@ public class PlayerStoreData
         EndlessTimesToday = PlayerPrefs.GetInt("EndlessTimesToday");
         ChallengeEndlessTimes = PlayerPrefs.GetInt("ChallengeEndlessTimes");
         EnterBattleCount = PlayerPrefs.GetInt("EnterBattleCount");
-        EnterStartCount = PlayerPrefs.GetInt("EnterStartCount");
         openMapList = SplitInts(PlayerPrefs.GetString("openMapList"));
         guideIdentifierList = SplitInts(PlayerPrefs.GetString("guideIdentifierList")).Select(v => (GuideIdentifier)v).ToList();
         innateCDEnd = new DateTime(long.Parse(PlayerPrefs.GetString("innateCDEnd")));

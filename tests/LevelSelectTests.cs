@@ -145,12 +145,15 @@ public class LevelSelectTests
     }
 
     [Fact]
-    public void EveryThirdBattleTheGiftPanelOpensInsteadAndItsCloseContinues()
+    public void AfterThreeStartedBattlesTheGiftPanelOpensInsteadAndItsCloseContinues()
     {
         Store.BuyGun(2);
-        Store.EnterBattleCount = 3;
-        Tap("Level201");
-        Tap("btn_Start");
+        for (int i = 0; i < 4; i++)
+        {
+            Restart();
+            Tap("Level201");
+            Tap("btn_Start");
+        }
         Assert.Equal(0, Store.EnterBattleCount);
         Assert.Equal("SelectLevel", Application.loadedLevelName);
         Assert.Equal(1200, Y("LevelTaskPanel"));

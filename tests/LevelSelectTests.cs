@@ -106,6 +106,19 @@ public class LevelSelectTests
     }
 
     [Fact]
+    public void APaidTopUpResumesTheGunPurchase()
+    {
+        Store.Gold = 100;
+        EgamePayAgent.answerPaid = true;
+        Tap("Level201");
+        Tap("btn_BuyItem");
+        EgamePayAgent.answerPaid = false;
+        Assert.True(Store.HasGun(2));
+        Assert.Equal(100 + 5000 - 1500, Store.Gold);
+        Assert.Equal(2, Store.SelectedChar.outfit.currentGunID);
+    }
+
+    [Fact]
     public void SwitchingToTheTryOutGunEquipsAnOwnedOneOrBuysItThenLoads()
     {
         Store.BuyGun(2);

@@ -96,6 +96,9 @@ namespace GameSpace
                 case BuyType.WenNiGift:
                     GameData.eventHandleFunction.BuyWenNiGiftPanel();
                     break;
+                case BuyType.Weapon:
+                    GameData.seHandle.LevelTaskBuyItem();
+                    break;
                 case BuyType.XuanGuanTuiJianGun:
                     GameData.seHandle.buyXuanGuanTuiJianGun();
                     break;

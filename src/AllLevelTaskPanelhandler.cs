@@ -2,7 +2,8 @@ using GameSpace;
 using UnityEngine;
 
 /// <summary>
-/// Opens the start-battle window "LevelTaskPanel" of a map and hands its data to the level-select handler.
+/// Opens the start-battle window "LevelTaskPanel" of a map, its auto-fire icon showing the stored setting, and hands its data
+/// to the level-select handler.
 /// </summary>
 public class AllLevelTaskPanelhandler : MonoBehaviour
 {
@@ -19,6 +20,7 @@ public class AllLevelTaskPanelhandler : MonoBehaviour
         titleLabel.text = map.MapName;
         gunLabel.text = StaticGameData.GetWeaponData(map.TuiJianID).WeaponName;
         GameObject.Find("LevelTaskPanel").transform.localPosition = new Vector3(0f, 0f, -200f);
+        GameData.seHandle.autoFireImage.SetActive(PlayerStoreData.Instance.AutoFire);
         GameData.seHandle.SetLevelTaskPanelData(data);
     }
 }

@@ -148,6 +148,15 @@ public class LevelSelectTests
     }
 
     [Fact]
+    public void TheStartWindowShowsTheStoredAutoFire()
+    {
+        Store.AutoFire = true;
+        Store.BuyGun(2);
+        Tap("Level201");
+        Assert.NotNull(GameObject.Find("AutoFireImage"));
+    }
+
+    [Fact]
     public void StartingHidesTheWindowCountsAndLoads()
     {
         Store.BuyGun(2);

@@ -5,7 +5,8 @@ public static partial class Scenes
 {
     /// <summary>
     /// Level select: the handlers "eventHandle" and "AllClickEvent", the offer and start windows (hidden at y 1200), the map
-    /// unlock windows, the buttons of maps 201 (open) to 204 (locked) and the purchase panel.
+    /// unlock windows, the small-purchase offer (inactive), the buttons of maps 201 (open) to 204 (locked) and the purchase
+    /// panel.
     /// </summary>
     static void SelectLevel()
     {
@@ -68,6 +69,10 @@ public static partial class Scenes
         AddButton(task.unLockWindow, "btn_GoldNotEnough", handle, "GlodNotEnoughLevel");
         AddButton(task.unLockWindow, "btn_DiamondNotEnough", handle, "DiamondNotEnoughLevel");
         AddButton(task.unLockWindow, "btn_CloseNotEnough", handle, "CloseNotEnough");
+        task.cheapSongPanel = new GameObject("CheapSongPanel");
+        AddButton(task.cheapSongPanel, "btn_BuyCheapSong", handle, "CheapSongClick");
+        AddButton(task.cheapSongPanel, "btn_CloseCheapSong", handle, "CheapSongClose");
+        task.cheapSongPanel.SetActive(false);
 
         GameObject unlock = Hidden("UnLockMap", -185f);
         unlock.AddComponent<SaveData>();

@@ -36,7 +36,8 @@ public class LevelClick : MonoBehaviour
     }
 
     /// <summary>
-    /// Pays the map's unlock price in its currency and opens it; when short, shows the not-enough window.
+    /// Pays the map's unlock price in its currency and opens it; when short, hands the small-purchase offer to the
+    /// level-select handler and shows the not-enough window.
     /// </summary>
     public void UnlockClickMap(int mapId)
     {
@@ -45,7 +46,11 @@ public class LevelClick : MonoBehaviour
         if ((map.UnlockPayType == 0 ? store.Gold : store.Diamond) < map.UnlockPrice)
         {
             Debug.Log("Map " + mapId + ": not enough to unlock");
-            GameObject.Find("StringOnTask").GetComponent<TaskStringAll>().unLockWindow.transform.localPosition = new Vector3(0f, 0f, -300f);
+            TaskStringAll task = GameObject.Find("StringOnTask").GetComponent<TaskStringAll>();
+            CheapSongData offer = new CheapSongData();
+            offer.PanelSelf = task.cheapSongPanel;
+            GameData.seHandle.SetSyncCheapSong(offer);
+            task.unLockWindow.transform.localPosition = new Vector3(0f, 0f, -300f);
             return;
         }
         if (map.UnlockPayType == 0)

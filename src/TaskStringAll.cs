@@ -19,6 +19,8 @@ public class TaskStringAll : MonoBehaviour
     public UITexture[] mission2Pictures;
     /// <summary>The map unlock's not-enough window.</summary>
     public GameObject unLockWindow;
+    /// <summary>The small-purchase offer's panel, inactive until shown.</summary>
+    public GameObject cheapSongPanel;
 
     public void changeFunctionName(string name)
     {

@@ -247,6 +247,28 @@ public class LevelSelectTests
     }
 
     [Fact]
+    public void ClosingTheNotEnoughWindowOrThePurchaseShowsTheSmallOfferWhichBuysThePackOrCloses()
+    {
+        Store.Gold = 100;
+        Store.Diamond = 10;
+        Tap("Level202");
+        Tap("btn_SureUnlock");
+        Tap("btn_CloseNotEnough");
+        Assert.Equal(1200, Y("NotEnoughLevel"));
+        Tap("btn_BuyCheapSong");
+        Assert.NotNull(GameObject.Find("CheapSongPanel"));
+        Tap("btn_CloseCheapSong");
+        Assert.Null(GameObject.Find("CheapSongPanel"));
+        Host.Run("send AllClickEvent BuyMoneyClick");
+        Tap("btn_CloseToken");
+        Store.Diamond = 50;
+        Tap("btn_BuyCheapSong");
+        Assert.Null(GameObject.Find("CheapSongPanel"));
+        Assert.Equal(30, Store.Diamond);
+        Assert.Equal(3, Store.GetItem(2003).number);
+    }
+
+    [Fact]
     public void CancellingTheUnlockHidesItsWindow()
     {
         Tap("Level204");

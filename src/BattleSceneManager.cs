@@ -30,11 +30,15 @@ public class BattleSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves the player and goes back to level select.
+    /// Gives a won battle's rewards, saves the player and goes back to level select.
     /// </summary>
     public void OnExitBattleScene(bool success)
     {
         Time.timeScale = 1;
+        if (success)
+        {
+            GiveAward();
+        }
         PlayerStoreData.Instance.SaveData();
         SceneTools.LoadLevel("SelectLevel");
     }
@@ -45,5 +49,27 @@ public class BattleSceneManager : MonoBehaviour
     public void OnEndEndlessChallenge()
     {
         SceneTalkManager.instance.isBattleFinished = true;
+    }
+
+    /// <summary>
+    /// What the result screen showed: the map's gold and exp and, in endless mode, the gold collected, except on the
+    /// day's first run (the overlay has counted the run by now), which shows the diamond award the overlay pays instead.
+    /// Exp that reaches the level's need raises the level, up to the cap.
+    /// </summary>
+    void GiveAward()
+    {
+        PlayerStoreData store = PlayerStoreData.Instance;
+        MapData map = StaticGameData.GetMapData(GlobalPlayerInfo.Instance.currentMapID);
+        store.Gold += map.GainMoney;
+        if (GlobalPlayerInfo.Instance.currentGameMode == GameMode.EndlessChallenge && store.EndlessTimesToday > 1)
+        {
+            store.Gold += TaskModule.Instance.SceneGolds;
+        }
+        store.Exp += map.GainExp;
+        while (store.Level < CsConst.MaxLevel && store.Exp >= StaticGameData.GetLevelExp(store.Level))
+        {
+            store.Exp -= StaticGameData.GetLevelExp(store.Level);
+            store.Level++;
+        }
     }
 }

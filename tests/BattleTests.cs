@@ -227,6 +227,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void LeavingAWonBattleGivesTheShownGoldAndExpAndExpRaisesTheLevel()
+    {
+        Store.Exp = 80;
+        Host.Send("Battle", "Finish", "3");
+        Host.Frames(21);
+        Host.Click(506, 650);
+        Host.Frames(45);
+        Host.Click(506, 650);
+        Assert.Equal(2300, Store.Gold);
+        Assert.Equal(2, Store.Level);
+        Assert.Equal(30, Store.Exp);
+    }
+
+    [Fact]
     public void EndlessResultKeepsTheBestScoreAndPaysTheDaysFirstRunAward()
     {
         Store.nickName = "BattleTests";

@@ -11,6 +11,7 @@ public class BattleSceneManager : MonoBehaviour
     public UIPanel hpPanel;
     public GameObject ui3DAnchor;
     public Camera battleCamera;
+    private float startTime;
 
     void Awake()
     {
@@ -19,6 +20,7 @@ public class BattleSceneManager : MonoBehaviour
         GameData.camera = battleCamera;
         // A new battle is not finished yet.
         SceneTalkManager.instance.isBattleFinished = false;
+        startTime = Time.time;
     }
 
     /// <summary>
@@ -44,11 +46,13 @@ public class BattleSceneManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Ends an endless run from the pause menu; the overlay then shows the result.
+    /// Ends an endless run from the pause menu as the battle's end does: the overlay's result shows the run, its time
+    /// since the battle began and its score and gold from TaskModule (nothing in the slice counts kills).
     /// </summary>
     public void OnEndEndlessChallenge()
     {
         SceneTalkManager.instance.isBattleFinished = true;
+        GameData.overlayPanelGUI.OnNofityBalance((int)(Time.time - startTime), 0, 0, 0, StaticGameData.GetMapData(GlobalPlayerInfo.Instance.currentMapID));
     }
 
     /// <summary>

@@ -62,6 +62,17 @@ public class BattleTests
     }
 
     [Fact]
+    public void EndlessPauseExitSlidesInTheRunsTime()
+    {
+        Host.Run("send Battle Endless");
+        Host.Frames(60);
+        Show("Pause");
+        Host.Click(315, 663);
+        Host.Frames(21);
+        Assert.True(Shows("Label (433, 366, 120, 50) \"00:02\""));
+    }
+
+    [Fact]
     public void SettingSlidersSetMusicAndSoundVolumeWhereTapped()
     {
         Show("Setting");

@@ -247,8 +247,20 @@ public class PlayerStoreData
         return itemsList.Find(i => i.itemID == itemID);
     }
 
+    /// <summary>
+    /// Adds num of that item; a pack gives its contents num times instead.
+    /// </summary>
     public void BuyItem(int itemID, int num)
     {
+        ItemPackData pack;
+        if (StaticGameData.ItemPackMap.TryGetValue(itemID, out pack))
+        {
+            for (int i = 0; i < num; i++)
+            {
+                pack.GiveToPlayer();
+            }
+            return;
+        }
         CharacterItemData item = GetItem(itemID);
         if (item == null)
         {

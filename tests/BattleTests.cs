@@ -138,6 +138,19 @@ public class BattleTests
     }
 
     [Fact]
+    public void APackBoughtInTheShopGivesItsContents()
+    {
+        Show("Shop");
+        Host.Click(987, 496);
+        Host.Frames(30);
+        Host.Click(885, 610);
+        Assert.Equal(30, Store.Diamond);
+        Assert.Null(Store.GetItem(2101));
+        Assert.Equal(3, Store.GetItem(2003).number);
+        Assert.True(Store.HasGun(2));
+    }
+
+    [Fact]
     public void ShopBuyWithTooLittleGoldOpensTheGoldPurchase()
     {
         Store.Gold = 100;

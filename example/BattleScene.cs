@@ -84,11 +84,18 @@ public class BattleEvents : MonoBehaviour
         GameData.overlayPanelGUI.OnNofityBalance(150, 0, 60, stars, StaticGameData.GetMapData(GlobalPlayerInfo.Instance.currentMapID), stars > 0);
     }
 
-    /// <summary>What the menu's endless start does: this scene again, on the endless map.</summary>
+    /// <summary>
+    /// What the menu's endless start (GoEndLess, then StartClick) does for the battle: the endless map, the day's endless
+    /// count reset on a new day, then this scene again.
+    /// </summary>
     void Endless()
     {
         GlobalPlayerInfo.Instance.currentGameMode = GameMode.EndlessChallenge;
         GlobalPlayerInfo.Instance.currentMapID = CsConst.EndlessModeMapiD;
+        if (CommonFunction.CheckFirstTimeToday())
+        {
+            PlayerStoreData.Instance.EndlessTimesToday = 0;
+        }
         SceneTools.LoadLevel(CsConst.EndlessModeLevel);
     }
 }

@@ -284,4 +284,12 @@ public class BattleTests
         Assert.Equal(2000, RankServer.GetBest("BattleTests"));
         Assert.Equal("SelectLevel", Application.loadedLevelName);
     }
+
+    [Fact]
+    public void EndlessStartResetsTheDaysRunCountOnANewDay()
+    {
+        Store.EndlessTimesToday = 3;
+        Host.Run("send Battle Endless");
+        Assert.Equal(0, Store.EndlessTimesToday);
+    }
 }

@@ -254,7 +254,20 @@ public class ItemShowcaseView : ITouchSlidePanelView
 		
 		if(itemData.ItemID > 2100)
 		{
-			PlayerStoreData.Instance.BuyItem(itemData.ItemID,1);
+			ItemPackData tempItem= itemData as ItemPackData;
+			foreach(PackElement element in tempItem.elements)
+			{
+				// Pack elements above 2000 are items granted with their count. The rest are gun
+				// IDs, each granted once.
+				if(element.elemID > 2000)
+				{
+					PlayerStoreData.Instance.BuyItem(element.elemID,element.num);
+				}
+				else
+				{
+					PlayerStoreData.Instance.BuyGun(element.elemID);
+				}
+			}
 			commonData.PurchaseItemPack();
 
 		}

@@ -62,6 +62,17 @@ public class BattleTests
     }
 
     [Fact]
+    public void EndlessPauseExitSlidesInTheRunsTime()
+    {
+        Host.Run("send Battle Endless");
+        Host.Frames(60);
+        Show("Pause");
+        Host.Click(315, 663);
+        Host.Frames(21);
+        Assert.True(Shows("Label (433, 366, 120, 50) \"00:02\""));
+    }
+
+    [Fact]
     public void SettingSlidersSetMusicAndSoundVolumeWhereTapped()
     {
         Show("Setting");
@@ -124,6 +135,19 @@ public class BattleTests
         Assert.True(Shows("Label (90, 413, 150, 30) \"手雷\""));
         Host.Click(500, 100);
         Assert.False(Overlay.enabled);
+    }
+
+    [Fact]
+    public void APackBoughtInTheShopGivesItsContents()
+    {
+        Show("Shop");
+        Host.Click(987, 496);
+        Host.Frames(30);
+        Host.Click(885, 610);
+        Assert.Equal(30, Store.Diamond);
+        Assert.Null(Store.GetItem(2101));
+        Assert.Equal(3, Store.GetItem(2003).number);
+        Assert.True(Store.HasGun(2));
     }
 
     [Fact]
@@ -227,6 +251,20 @@ public class BattleTests
     }
 
     [Fact]
+    public void LeavingAWonBattleGivesTheShownGoldAndExpAndExpRaisesTheLevel()
+    {
+        Store.Exp = 80;
+        Host.Send("Battle", "Finish", "3");
+        Host.Frames(21);
+        Host.Click(506, 650);
+        Host.Frames(45);
+        Host.Click(506, 650);
+        Assert.Equal(2300, Store.Gold);
+        Assert.Equal(2, Store.Level);
+        Assert.Equal(30, Store.Exp);
+    }
+
+    [Fact]
     public void EndlessResultKeepsTheBestScoreAndPaysTheDaysFirstRunAward()
     {
         Store.nickName = "BattleTests";
@@ -245,5 +283,13 @@ public class BattleTests
         Assert.Equal(1, Store.EndlessTimesToday);
         Assert.Equal(2000, RankServer.GetBest("BattleTests"));
         Assert.Equal("SelectLevel", Application.loadedLevelName);
+    }
+
+    [Fact]
+    public void EndlessStartResetsTheDaysRunCountOnANewDay()
+    {
+        Store.EndlessTimesToday = 3;
+        Host.Run("send Battle Endless");
+        Assert.Equal(0, Store.EndlessTimesToday);
     }
 }

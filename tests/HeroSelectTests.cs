@@ -68,7 +68,7 @@ public class HeroSelectTests : IDisposable
         Assert.Equal(category, GameData.categoryGlobal);
         Host.Frames(1);
         Assert.Equal(scene, Application.loadedLevelName);
-        Assert.Equal("SelectHero", GlobalPlayerInfo.Instance.lastLevelName);
+        Assert.Equal("SelectHero", GlobalPlayerInfo.Instance.nextLevelName);
         Assert.StartsWith("Cohen", CommonFunction.getMainPlayer(false).name);
     }
 

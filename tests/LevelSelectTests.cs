@@ -237,8 +237,9 @@ public class LevelSelectTests
     [InlineData("btn_Endless OnClick", "MainMenu")]
     public void NavigationLoadsItsSceneKeepingGlobalData(string command, string scene)
     {
+        GameObject global = GameObject.Find("GlobalData");
         Host.Run("send " + command);
         Assert.Equal(scene, Application.loadedLevelName);
-        Assert.NotNull(GlobalPlayerInfo.Instance);
+        Assert.Same(global, GameObject.Find("GlobalData"));
     }
 }

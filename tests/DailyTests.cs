@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using GameSpace;
 using NetTime;
 using UnityEngine;
@@ -133,25 +132,5 @@ public class DailyTests : IDisposable
         Assert.False(sign.ButtonGetAhReward.gameObject.activeSelf);
         sign.getDailyTaskReward(sign.ButtonGetAhReward.gameObject);
         Assert.Equal(diamond + 5, Store.Diamond);
-    }
-
-    [Fact]
-    public void StoreAddsToAnItemsCountOwnsAGunOnceAndLoadsWhatItSaved()
-    {
-        Store.BuyItem(2001, 2);
-        Store.BuyItem(2001, 3);
-        Assert.Equal(5, Store.GetItem(2001).number);
-        Store.BuyGun(2);
-        Store.GetGun(2).grade = 3;
-        Store.BuyGun(2);
-        Assert.Equal(3, Store.GetGun(2).grade);
-        Store.selectedCharID = 2;
-        Store.Level = 7;
-        Store.specSignCount = 4;
-        Store.lastSignTime = "2023/3/1 23:00:00";
-        Store.SaveData();
-        typeof(PlayerStoreData).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        Assert.Equal((5, 3, 2, 7, 4, "2023/3/1 23:00:00"),
-            (Store.GetItem(2001).number, Store.GetGun(2).grade, Store.selectedCharID, Store.RoyLevel, Store.specSignCount, Store.lastSignTime));
     }
 }

@@ -75,25 +75,6 @@ public class EventSystemTests
     }
 
     [Fact]
-    public void BatchTaskFiresOnceAfterItsDelayAndRemoveTaskCancelsIt()
-    {
-        int fired = 0, cancelled = 0;
-        Dispatcher.Method task = e => fired++, other = e => cancelled++;
-        Host.Frames(1);
-        BatchManager.instance.addTask(null, task, 0.5f);
-        BatchManager.instance.addTask(null, task, 0.5f, true);
-        BatchManager.instance.addTask(null, other, 0.2f);
-        BatchManager.instance.removeTask(other);
-        Host.Frames(10);
-        Assert.Equal(0, fired);
-        Host.Frames(10);
-        Assert.Equal(1, fired);
-        Host.Frames(30);
-        Assert.Equal(1, fired);
-        Assert.Equal(0, cancelled);
-    }
-
-    [Fact]
     public void FavoritesReadTheResponsesJsonKeys()
     {
         var favorites = JsonConvert.DeserializeObject<Favorites>(

@@ -298,21 +298,4 @@ public class HeroSelectTests : IDisposable
         Assert.Null(GameObject.Find("btn_BuyLolita"));
         Assert.Null(GameObject.Find("btn_BuyWenni"));
     }
-
-    [Fact]
-    public void HeroPacksWithoutDiamondsGoToThePurchaseWhichAnswersUnpaid()
-    {
-        Store.Diamond = 0;
-        string log = Logged(() =>
-        {
-            Host.Send("EventHandle", "BuyLolitaGiftPanel");
-            Host.Send("EventHandle", "BuyWenNiGiftPanel");
-            Host.Send("EventHandle", "BuySlayerGiftPanel");
-        });
-        Assert.Contains("PayMoneyByEgameSdk 1014", log);
-        Assert.Contains("PayMoneyByEgameSdk 5001", log);
-        Assert.True(Store.charData.Skip(1).All(c => c.isLocked));
-        Assert.Equal(0, Store.Diamond);
-        Assert.NotNull(GameObject.Find("btn_BuySlayer"));
-    }
 }

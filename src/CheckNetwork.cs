@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class CheckNetwork
 {
-    public static CheckNetwork Instance { get; } = new CheckNetwork();
+    public static readonly CheckNetwork Instance = new CheckNetwork();
 
     public IEnumerator Check()
     {

@@ -25,7 +25,14 @@ public class DailyTaskData
     /// <summary>DailyTask.xml in file order.</summary>
     public static List<DailyTaskData> All
     {
-        get { return all ??= StaticGameData.Load<List<DailyTaskData>>("DailyTask", "DailyTaskTable"); }
+        get
+        {
+            if (all == null)
+            {
+                all = StaticGameData.Load<List<DailyTaskData>>("DailyTask", "DailyTaskTable");
+            }
+            return all;
+        }
     }
 
     public int Progress

@@ -34,8 +34,8 @@ public class PackageBoard
         if (slot < 0 || slot >= items.Length || items[slot] != null)
             return;
         items[slot] = item;
-        if (item is DragableSkill skill)
-            PlayerStoreData.Instance.SelectedChar.outfit.currentSkill[slot] = skill.data.SkillID;
+        if (item is DragableSkill)
+            PlayerStoreData.Instance.SelectedChar.outfit.currentSkill[slot] = ((DragableSkill)item).data.SkillID;
         else
             PlayerStoreData.Instance.itemPackage[slot] = ((DragableEquipment)item).data.ItemID;
     }

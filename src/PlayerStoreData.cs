@@ -236,7 +236,8 @@ public class PlayerStoreData
     /// </summary>
     public bool CanUseGun(int gunID)
     {
-        return StaticGameData.GetWeaponData(gunID)?.charID == selectedCharID;
+        WeaponData weapon = StaticGameData.GetWeaponData(gunID);
+        return weapon != null && weapon.charID == selectedCharID;
     }
 
     /// <summary>
@@ -411,7 +412,7 @@ public class PlayerStoreData
 
     private static string JoinInts(IEnumerable<int> values)
     {
-        return string.Join(",", values);
+        return string.Join(",", values.Select(v => v.ToString()).ToArray());
     }
 
     private static List<int> SplitInts(string text)

@@ -34,6 +34,6 @@ public class RankListManager
     public void QureyRankToServer()
     {
         rankList = RankServer.Top(10);
-        Debug.Log("Ranking: " + string.Join(", ", rankList));
+        Debug.Log("Ranking: " + string.Join(", ", rankList.ConvertAll(r => r.ToString()).ToArray()));
     }
 }

@@ -27,7 +27,14 @@ public static class StaticGameData
     /// </summary>
     public static List<WeaponData> WeaponDataList
     {
-        get { return weaponDataList ??= Load<List<WeaponData>>("Weapon", "WeaponTable"); }
+        get
+        {
+            if (weaponDataList == null)
+            {
+                weaponDataList = Load<List<WeaponData>>("Weapon", "WeaponTable");
+            }
+            return weaponDataList;
+        }
     }
 
     public static WeaponData GetWeaponData(int id)
@@ -162,13 +169,23 @@ public static class StaticGameData
     /// </summary>
     public static MapData GetMapData(int mapID)
     {
-        mapRows ??= Load<List<MapData>>("Map", "MapTable");
+        if (mapRows == null)
+        {
+            mapRows = Load<List<MapData>>("Map", "MapTable");
+        }
         return mapRows.Find(m => m.MapID == mapID);
     }
 
     public static SignRewardS SignRewardS
     {
-        get { return signRewardS ??= Load<SignRewardS>("SignReward", "SignRewardS"); }
+        get
+        {
+            if (signRewardS == null)
+            {
+                signRewardS = Load<SignRewardS>("SignReward", "SignRewardS");
+            }
+            return signRewardS;
+        }
     }
 
     /// <summary>
@@ -222,27 +239,62 @@ public static class StaticGameData
 
     private static List<SkillData> SkillList
     {
-        get { return skillList ??= Load<List<SkillData>>("Skill", "SkillTable"); }
+        get
+        {
+            if (skillList == null)
+            {
+                skillList = Load<List<SkillData>>("Skill", "SkillTable");
+            }
+            return skillList;
+        }
     }
 
     private static List<ItemPackData> PackList
     {
-        get { return packList ??= Load<List<ItemPackData>>("ItemPack", "ItemPackTable"); }
+        get
+        {
+            if (packList == null)
+            {
+                packList = Load<List<ItemPackData>>("ItemPack", "ItemPackTable");
+            }
+            return packList;
+        }
     }
 
     private static List<InnateData> InnateRows
     {
-        get { return innateRows ??= Load<List<InnateData>>("Innate", "InnateTable"); }
+        get
+        {
+            if (innateRows == null)
+            {
+                innateRows = Load<List<InnateData>>("Innate", "InnateTable");
+            }
+            return innateRows;
+        }
     }
 
     private static List<LevelData> LevelRows
     {
-        get { return levelRows ??= Load<List<LevelData>>("Level", "LevelTable"); }
+        get
+        {
+            if (levelRows == null)
+            {
+                levelRows = Load<List<LevelData>>("Level", "LevelTable");
+            }
+            return levelRows;
+        }
     }
 
     private static List<ChargeData> ChargeRows
     {
-        get { return chargeRows ??= Load<List<ChargeData>>("Charge", "ChargeTable"); }
+        get
+        {
+            if (chargeRows == null)
+            {
+                chargeRows = Load<List<ChargeData>>("Charge", "ChargeTable");
+            }
+            return chargeRows;
+        }
     }
 
     private static ChargeData FindCharge(string channel, string code)

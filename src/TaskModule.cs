@@ -10,7 +10,14 @@ public class TaskModule
 
     public static TaskModule Instance
     {
-        get { return instance ??= new TaskModule(); }
+        get
+        {
+            if (instance == null)
+            {
+                instance = new TaskModule();
+            }
+            return instance;
+        }
     }
 
     public int ScenePoints { get; set; }
@@ -43,7 +50,10 @@ public class TaskModule
 
     private MapTaskData GetMapTask(int mapID)
     {
-        mapTasks ??= StaticGameData.Load<List<MapTaskData>>("Task", "MapTaskTable");
+        if (mapTasks == null)
+        {
+            mapTasks = StaticGameData.Load<List<MapTaskData>>("Task", "MapTaskTable");
+        }
         return mapTasks.Find(m => m.MapID == mapID) ?? new MapTaskData();
     }
 

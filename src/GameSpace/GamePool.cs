@@ -11,7 +11,7 @@ namespace GameSpace
         public static GamePool instance = new GamePool();
 
         private Dictionary<string, List<GameObject>> _free = new Dictionary<string, List<GameObject>>();
-        private Dictionary<GameObject, string> _prefabNames = new Dictionary<GameObject, string>(ReferenceEqualityComparer.Instance);
+        private Dictionary<GameObject, string> _prefabNames = new Dictionary<GameObject, string>();
 
         /// <summary>
         /// A pooled copy of the prefab (copies that died with their parents are skipped), else a new one; null when

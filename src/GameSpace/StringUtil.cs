@@ -19,7 +19,7 @@ namespace GameSpace
         public static int chgInt(object o)
         {
             int value;
-            return o is int i ? i : int.TryParse(o?.ToString(), out value) ? value : 0;
+            return o is int ? (int)o : o != null && int.TryParse(o.ToString(), out value) ? value : 0;
         }
     }
 }

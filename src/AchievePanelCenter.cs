@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public class AchievePanelCenter : MonoBehaviour
 {
-    private static readonly string[] titles = { "获得武器", "升级武器", "解锁英雄" };
+    /// <summary>The achievements: guns gained, gun level-ups, heroes unlocked; titled 0-2 under "AchievementPanel" in GameScripts.xml.</summary>
+    private const int achieveCount = 3;
 
     /// <summary>One page's row labels.</summary>
     public UILabel[] rows;
@@ -29,7 +30,7 @@ public class AchievePanelCenter : MonoBehaviour
 
     public void nextPageButtonClick()
     {
-        if ((page + 1) * rows.Length < titles.Length)
+        if ((page + 1) * rows.Length < achieveCount)
         {
             page++;
             ShowPage();
@@ -45,10 +46,11 @@ public class AchievePanelCenter : MonoBehaviour
             PlayerPrefs.GetInt(Counter.WeaponLevelUpsKey),
             heroes == "" ? 0 : heroes.Split(',').Length
         };
+        TextScript titles = StaticGameScripts.GetSceneScript("AchievementPanel");
         for (int i = 0; i < rows.Length; i++)
         {
             int a = page * rows.Length + i;
-            rows[i].text = a < titles.Length ? titles[a] + " " + counts[a] : string.Empty;
+            rows[i].text = a < achieveCount ? titles.GetScript(a) + " " + counts[a] : string.Empty;
         }
     }
 }

@@ -12,7 +12,7 @@ public static class CsConst
     public static readonly float[] CommodityMoneyCh = { 2, 4, 8, 15, 30 };
     /// <summary>Pack prices in dollars.</summary>
     public static readonly float[] CommodityMoneyEn = { 0.99f, 1.99f, 3.99f, 6.99f, 13.99f };
-    /// <summary>Money reported to analytics per pack.</summary>
+    /// <summary>The gold packs' prices in diamonds (ShowBuyTokenPanel.GetGoldNumById); MoneyPurchasePanel.payHuobi also reports a paid pack's entry to analytics.</summary>
     public static readonly double[] PayDiamondForGold = { 2, 4, 8, 15, 30 };
 
     public const double bornAgainMoney = 2;

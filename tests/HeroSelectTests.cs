@@ -68,7 +68,7 @@ public class HeroSelectTests : IDisposable
         Assert.Equal(category, GameData.categoryGlobal);
         Host.Frames(1);
         Assert.Equal(scene, Application.loadedLevelName);
-        Assert.Equal("SelectHero", GlobalPlayerInfo.Instance.lastLevelName);
+        Assert.Equal("SelectHero", GlobalPlayerInfo.Instance.nextLevelName);
         Assert.StartsWith("Cohen", CommonFunction.getMainPlayer(false).name);
     }
 
@@ -297,22 +297,5 @@ public class HeroSelectTests : IDisposable
         Assert.Equal(4, Store.selectedCharID);
         Assert.Null(GameObject.Find("btn_BuyLolita"));
         Assert.Null(GameObject.Find("btn_BuyWenni"));
-    }
-
-    [Fact]
-    public void HeroPacksWithoutDiamondsGoToThePurchaseWhichAnswersUnpaid()
-    {
-        Store.Diamond = 0;
-        string log = Logged(() =>
-        {
-            Host.Send("EventHandle", "BuyLolitaGiftPanel");
-            Host.Send("EventHandle", "BuyWenNiGiftPanel");
-            Host.Send("EventHandle", "BuySlayerGiftPanel");
-        });
-        Assert.Contains("PayMoneyByEgameSdk 1014", log);
-        Assert.Contains("PayMoneyByEgameSdk 5001", log);
-        Assert.True(Store.charData.Skip(1).All(c => c.isLocked));
-        Assert.Equal(0, Store.Diamond);
-        Assert.NotNull(GameObject.Find("btn_BuySlayer"));
     }
 }

@@ -16,8 +16,6 @@ public class EnableSelectHero : MonoBehaviour
     public GameObject startButton;
     public UILabel attributeLabel;
 
-    private static readonly string[] classNames = { "Cohen", "Roy", "Bernard", "Ruby" };
-
     void Start()
     {
         GameData.enableSelectHero = this;
@@ -36,7 +34,7 @@ public class EnableSelectHero : MonoBehaviour
         PlayerStoreData.Instance.selectedCharID = heroId;
         foreach (GameObject model in FindTag.instance.finds("Player", true))
         {
-            model.SetActive(model.name.Contains(classNames[heroId - 1]));
+            model.SetActive(model.name.Contains(PlayerStoreData.Instance.charData[heroId - 1].charName));
         }
         bool locked = PlayerStoreData.Instance.charData[heroId - 1].isLocked;
         Debug.Log("Hero " + heroId + (locked ? " locked" : ""));

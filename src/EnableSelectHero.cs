@@ -16,30 +16,86 @@ public class EnableSelectHero : MonoBehaviour
     public GameObject startButton;
     public UILabel attributeLabel;
 
+    /// <summary>The model shown: the selected hero's for its current gun.</summary>
+    private GameObject model;
+
     void Start()
     {
         GameData.enableSelectHero = this;
         achievePointOutIcon.gameObject.SetActive(PlayerStoreData.Instance.isNewAchieve);
         pointOutIcon.gameObject.SetActive(PlayerStoreData.Instance.isNewTask);
-        HeroBtnOnClick(PlayerStoreData.Instance.selectedCharID);
+        ShowSelectedHero();
+    }
+
+    /// <summary>
+    /// Shows the selected hero again when its model went or another hero or gun type was chosen elsewhere (the hero packs).
+    /// </summary>
+    void Update()
+    {
+        if (model == null || !model.name.Contains(ModelName(PlayerStoreData.Instance.SelectedChar)))
+        {
+            ShowSelectedHero();
+        }
+    }
+
+    /// <summary>
+    /// The selected hero's model, display name, stars, unlock or start button and attributes, as EventHandleFunction.SelectHero
+    /// shows a chosen one.
+    /// </summary>
+    private void ShowSelectedHero()
+    {
+        int heroId = PlayerStoreData.Instance.selectedCharID;
+        PlayerStoreData.Instance.heroNickName = StaticGameScripts.GetSceneScript("SelectCharacter").GetScript("CharName" + heroId);
+        HeroBtnOnClick(heroId);
         ShowGoldDFILevel();
+        for (int i = 0; i < StarShowHero.Length; i++)
+        {
+            StarShowHero[i].enabled = i < heroId;
+        }
         setHeroAttribute();
     }
 
     /// <summary>
-    /// Makes hero 1 to 4 the current one: only its model is shown, and the unlock button while it is locked, else the start button.
+    /// Makes hero 1 to 4 the current one: only its model for its current gun is shown (created when the scene has none; its
+    /// models for another gun type go), and the unlock button while it is locked, else the start button.
     /// </summary>
     public void HeroBtnOnClick(int heroId)
     {
         PlayerStoreData.Instance.selectedCharID = heroId;
-        foreach (GameObject model in FindTag.instance.finds("Player", true))
+        CharacterData hero = PlayerStoreData.Instance.charData[heroId - 1];
+        model = null;
+        foreach (GameObject player in FindTag.instance.finds("Player", true))
         {
-            model.SetActive(model.name.Contains(PlayerStoreData.Instance.charData[heroId - 1].charName));
+            if (player.name.Contains(ModelName(hero)))
+            {
+                player.SetActive(true);
+                model = player;
+            }
+            else if (player.name.Contains(hero.charName))
+            {
+                Destroy(player);
+            }
+            else
+            {
+                player.SetActive(false);
+            }
         }
-        bool locked = PlayerStoreData.Instance.charData[heroId - 1].isLocked;
+        if (model == null)
+        {
+            model = CharacterModelManager.CreateNewCharacter(ModelName(hero), StaticGameData.GetWeaponData(hero.outfit.currentGunID));
+        }
+        bool locked = hero.isLocked;
         Debug.Log("Hero " + heroId + (locked ? " locked" : ""));
         unlockButton.SetActive(locked);
         startButton.SetActive(!locked);
+    }
+
+    /// <summary>
+    /// The hero's model prefab for its current gun: charName + "-" + weaponType.
+    /// </summary>
+    private static string ModelName(CharacterData hero)
+    {
+        return hero.charName + "-" + StaticGameData.GetWeaponData(hero.outfit.currentGunID).weaponType;
     }
 
     /// <summary>

@@ -300,6 +300,21 @@ public class HeroSelectTests : IDisposable
     }
 
     [Fact]
+    public void AHeroPackShowsItsHeroWithThePackGunsModelAndStartsWithIt()
+    {
+        Host.Send("EventHandle", "BuyLolitaGiftPanel");
+        Host.Frames(1);
+        EnableSelectHero panel = GameData.enableSelectHero;
+        Assert.Equal("Lv1 露丝", panel.heroName.text);
+        Assert.Equal(new[] { true, true, false, false }, panel.StarShowHero.Select(s => s.enabled));
+        Assert.True(panel.startButton.activeSelf);
+        Host.Send("EventHandle", "StartClick");
+        Host.Frames(1);
+        Assert.Equal("SelectLevel", Application.loadedLevelName);
+        Assert.StartsWith("Roy-2", CommonFunction.getMainPlayer(false).name);
+    }
+
+    [Fact]
     public void HeroPacksWithoutDiamondsGoToThePurchaseWhichAnswersUnpaid()
     {
         Store.Diamond = 0;

@@ -24,6 +24,13 @@ public class EnableSelectHero : MonoBehaviour
         GameData.enableSelectHero = this;
         achievePointOutIcon.gameObject.SetActive(PlayerStoreData.Instance.isNewAchieve);
         pointOutIcon.gameObject.SetActive(PlayerStoreData.Instance.isNewTask);
+        // A hero asked for elsewhere (the shop's gun of another hero) is the one shown, once.
+        SelectCharSceneInfo info = GlobalPlayerInfo.Instance.selectCharSceneInfo;
+        if (info.defaultCharID != 0)
+        {
+            PlayerStoreData.Instance.selectedCharID = info.defaultCharID;
+            info.defaultCharID = 0;
+        }
         ShowSelectedHero();
     }
 

@@ -83,6 +83,22 @@ public class HeroSelectTests : IDisposable
     }
 
     [Fact]
+    public void TheShopsSwitchToAnotherHerosGunOpensOnThatHeroOnce()
+    {
+        Host.Start("Shop");
+        Host.Frames(1);
+        Host.Run("send Shop OnUseInvalideGun 2");
+        Host.Click(395, 480);
+        Host.Frames(1);
+        EnableSelectHero panel = GameData.enableSelectHero;
+        Assert.Equal("Lv1 露丝", panel.heroName.text);
+        Assert.Equal(new[] { true, true, false, false }, panel.StarShowHero.Select(s => s.enabled));
+        Assert.StartsWith("Roy", CommonFunction.getMainPlayer(false).name);
+        Assert.True(panel.unlockButton.activeSelf);
+        Assert.Equal(0, GlobalPlayerInfo.Instance.selectCharSceneInfo.defaultCharID);
+    }
+
+    [Fact]
     public void ANewPlayerIsToldEndlessModeIsLocked()
     {
         Assert.Contains("无尽模式尚未开启", Logged(() => Host.Send("EventHandle", "GoEndLess")));

@@ -15,13 +15,15 @@ public class WarnPanleCenter : MonoBehaviour
     }
 
     /// <summary>
-    /// Asks to unlock hero heroIndex (0-based) at its price: gold from 5000, diamonds below.
+    /// Asks to unlock hero heroIndex (0-based), by its display name, at its price: gold from 5000, diamonds below.
     /// </summary>
     public void UnLockWho(int heroIndex)
     {
         CharacterData hero = PlayerStoreData.Instance.charData[heroIndex];
-        Show(StaticGameScripts.GetSceneScript("SelectLevel").GetScript("Unlock") + " " + hero.charName + ": "
-            + hero.unlockMoney + (hero.unlockMoney >= 5000 ? " 金币" : " 钻石"), true);
+        Show(StaticGameScripts.GetSceneScript("SelectLevel").GetScript("Unlock")
+            + StaticGameScripts.GetSceneScript("SelectCharacter").GetScript("CharName" + hero.charID)
+            + ": " + hero.unlockMoney + " "
+            + StaticGameScripts.GetSceneScript("SignPanel").GetScript(hero.unlockMoney >= 5000 ? "Gold" : "Diamonds"), true);
     }
 
     /// <summary>

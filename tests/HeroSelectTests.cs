@@ -262,7 +262,7 @@ public class HeroSelectTests : IDisposable
         Host.Send("EventHandle", "SelectHero", "Bernard3");
         Host.Send("EventHandle", "UnLockClick");
         GameObject warn = GameObject.Find("WarnPanel");
-        Assert.Equal("解锁 Bernard: 300 钻石", warn.GetComponent<WarnPanleCenter>().message.text);
+        Assert.Equal("解锁尼禄: 300 钻石", warn.GetComponent<WarnPanleCenter>().message.text);
         Assert.NotNull(GameObject.Find("btn_Sure"));
         Host.Send("EventHandle", "SureBtnClick");
         Assert.False(Store.charData[2].isLocked);
@@ -271,6 +271,14 @@ public class HeroSelectTests : IDisposable
         Assert.True(GameData.enableSelectHero.startButton.activeSelf);
         Assert.Equal("0", GameObject.Find("DFI_NUM").GetComponent<UILabel>().text);
         Assert.Equal(-1, GameData.currentUnlockHeroId);
+    }
+
+    [Fact]
+    public void TheUnlockBoardNamesTheHeroAndItsPriceInGold()
+    {
+        Host.Send("EventHandle", "SelectHero", "Roy2");
+        Host.Send("EventHandle", "UnLockClick");
+        Assert.Equal("解锁露丝: 8000 金币", GameObject.Find("WarnPanel").GetComponent<WarnPanleCenter>().message.text);
     }
 
     [Fact]

@@ -23,13 +23,15 @@ public static partial class Scenes
 
     /// <summary>
     /// A disabled MoneyPurchasePanel with its skin and blank art, on host or else on a new root "MoneyPurchasePanel"; and what a
-    /// menu scene shares: "FunctionPanelParent", the "Money_NUM" and "DFI_NUM" labels, "GiftBack" with a UITexture child.
+    /// menu scene shares: "FunctionPanelParent", the money bar "MoneyBar" with its "Money_NUM" and "DFI_NUM" labels, "GiftBack"
+    /// with a UITexture child.
     /// </summary>
     public static MoneyPurchasePanel AddMoneyPurchasePanel(GameObject host = null)
     {
         new GameObject("FunctionPanelParent");
-        new GameObject("Money_NUM").AddComponent<UILabel>();
-        new GameObject("DFI_NUM").AddComponent<UILabel>();
+        MoneyBar bar = new GameObject("MoneyBar").AddComponent<MoneyBar>();
+        bar.goldLabel = AddChild(bar.gameObject, "Money_NUM").AddComponent<UILabel>();
+        bar.diamondLabel = AddChild(bar.gameObject, "DFI_NUM").AddComponent<UILabel>();
         new GameObject("GiftTexture").AddComponent<UITexture>().transform.parent = new GameObject("GiftBack").transform;
         MoneyPurchasePanel panel = (host ?? new GameObject("MoneyPurchasePanel")).AddComponent<MoneyPurchasePanel>();
         panel.enabled = false;

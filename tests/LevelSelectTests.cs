@@ -222,6 +222,15 @@ public class LevelSelectTests
     }
 
     [Fact]
+    public void TheMoneyBarShowsTheMoneyFromTheStartAndAfterAPayment()
+    {
+        Assert.Equal(new[] { "2000", "50" }, new[] { Text("MoneyBar", "Money_NUM"), Text("MoneyBar", "DFI_NUM") });
+        Tap("Level202");
+        Tap("btn_SureUnlock");
+        Assert.Equal("0", Text("MoneyBar", "Money_NUM"));
+    }
+
+    [Fact]
     public void CancellingTheUnlockHidesItsWindow()
     {
         Tap("Level204");

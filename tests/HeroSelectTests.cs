@@ -83,6 +83,22 @@ public class HeroSelectTests : IDisposable
     }
 
     [Fact]
+    public void TheShopsSwitchToAnotherHerosGunOpensOnThatHeroOnce()
+    {
+        Host.Start("Shop");
+        Host.Frames(1);
+        Host.Run("send Shop OnUseInvalideGun 2");
+        Host.Click(395, 480);
+        Host.Frames(1);
+        EnableSelectHero panel = GameData.enableSelectHero;
+        Assert.Equal("Lv1 露丝", panel.heroName.text);
+        Assert.Equal(new[] { true, true, false, false }, panel.StarShowHero.Select(s => s.enabled));
+        Assert.StartsWith("Roy", CommonFunction.getMainPlayer(false).name);
+        Assert.True(panel.unlockButton.activeSelf);
+        Assert.Equal(0, GlobalPlayerInfo.Instance.selectCharSceneInfo.defaultCharID);
+    }
+
+    [Fact]
     public void ANewPlayerIsToldEndlessModeIsLocked()
     {
         Assert.Contains("无尽模式尚未开启", Logged(() => Host.Send("EventHandle", "GoEndLess")));
@@ -246,7 +262,7 @@ public class HeroSelectTests : IDisposable
         Host.Send("EventHandle", "SelectHero", "Bernard3");
         Host.Send("EventHandle", "UnLockClick");
         GameObject warn = GameObject.Find("WarnPanel");
-        Assert.Equal("解锁 Bernard: 300 钻石", warn.GetComponent<WarnPanleCenter>().message.text);
+        Assert.Equal("解锁尼禄: 300 钻石", warn.GetComponent<WarnPanleCenter>().message.text);
         Assert.NotNull(GameObject.Find("btn_Sure"));
         Host.Send("EventHandle", "SureBtnClick");
         Assert.False(Store.charData[2].isLocked);
@@ -255,6 +271,14 @@ public class HeroSelectTests : IDisposable
         Assert.True(GameData.enableSelectHero.startButton.activeSelf);
         Assert.Equal("0", GameObject.Find("DFI_NUM").GetComponent<UILabel>().text);
         Assert.Equal(-1, GameData.currentUnlockHeroId);
+    }
+
+    [Fact]
+    public void TheUnlockBoardNamesTheHeroAndItsPriceInGold()
+    {
+        Host.Send("EventHandle", "SelectHero", "Roy2");
+        Host.Send("EventHandle", "UnLockClick");
+        Assert.Equal("解锁露丝: 8000 金币", GameObject.Find("WarnPanel").GetComponent<WarnPanleCenter>().message.text);
     }
 
     [Fact]
@@ -298,4 +322,20 @@ public class HeroSelectTests : IDisposable
         Assert.Null(GameObject.Find("btn_BuyLolita"));
         Assert.Null(GameObject.Find("btn_BuyWenni"));
     }
+
+    [Fact]
+    public void AHeroPackShowsItsHeroWithThePackGunsModelAndStartsWithIt()
+    {
+        Host.Send("EventHandle", "BuyLolitaGiftPanel");
+        Host.Frames(1);
+        EnableSelectHero panel = GameData.enableSelectHero;
+        Assert.Equal("Lv1 露丝", panel.heroName.text);
+        Assert.Equal(new[] { true, true, false, false }, panel.StarShowHero.Select(s => s.enabled));
+        Assert.True(panel.startButton.activeSelf);
+        Host.Send("EventHandle", "StartClick");
+        Host.Frames(1);
+        Assert.Equal("SelectLevel", Application.loadedLevelName);
+        Assert.StartsWith("Roy-2", CommonFunction.getMainPlayer(false).name);
+    }
+
 }

@@ -36,6 +36,11 @@ public static class Host
             Debug.Log("send: no active object " + objectName);
             return;
         }
+        if (target.collider != null && !target.collider.enabled)
+        {
+            Debug.Log("send: " + objectName + "'s collider is disabled, the tap reaches nothing");
+            return;
+        }
         object value = argument == null ? null : (object)GameObject.Find(argument) ?? argument;
         Input.touches = new[] { new Touch() };
         try { target.SendMessage(method, value, SendMessageOptions.RequireReceiver); }

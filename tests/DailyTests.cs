@@ -64,6 +64,17 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
+    public void ASecondTapOnTheClaimButtonReachesNothing()
+    {
+        OpenSign();
+        Host.Run("send btnGet OnClick");
+        int gold = Store.Gold;
+        Assert.Contains("collider is disabled", HeroSelectTests.Logged(() => Host.Run("send btnGet OnClick")));
+        Assert.Equal(gold, Store.Gold);
+        Assert.Equal(1, Store.specSignCount);
+    }
+
+    [Fact]
     public void RewardTimeNeedsAnotherDayAndAnHourPastThree()
     {
         DailySignPanelCenter panel = OpenSign();

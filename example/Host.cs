@@ -47,19 +47,47 @@ public static class Host
         finally { Input.touches = new Touch[0]; }
     }
 
-    /// <summary>A tap on the IMGUI screen at screen coordinates (top-left origin), handled in one frame run here.</summary>
+    /// <summary>A tap on the IMGUI screen at screen coordinates (top-left origin): pressed in one frame (the IMGUI click),
+    /// released in the next.</summary>
     public static void Click(float x, float y)
     {
         GUI.click = new Vector2(x, y);
-        Input.mousePosition = new Vector3(x, Screen.height - y, 0);
-        Input.touches = new[] { new Touch { position = new Vector2(x, Screen.height - y) } };
+        Press(x, y);
+        Release(x, y);
+    }
+
+    /// <summary>A touch drag in screen coordinates (top-left origin): pressed at the start, moved to the end over five
+    /// frames, released there; no IMGUI click.</summary>
+    public static void Drag(float x1, float y1, float x2, float y2)
+    {
+        const int steps = 5;
+        Press(x1, y1);
+        Vector2 step = new Vector2((x2 - x1) / steps, (y1 - y2) / steps);
+        for (int i = 1; i <= steps; i++) Touch(x1 + (x2 - x1) * i / steps, y1 + (y2 - y1) * i / steps, TouchPhase.Moved, step);
+        Release(x2, y2);
+    }
+
+    static void Press(float x, float y)
+    {
         Input.mouseDown = true;
-        try { Engine.Frame(); }
-        finally
-        {
-            Input.touches = new Touch[0];
-            Input.mouseDown = false;
-        }
+        Touch(x, y, TouchPhase.Began, new Vector2());
+        Input.mouseDown = false;
+    }
+
+    static void Release(float x, float y)
+    {
+        Input.mouseUp = true;
+        Touch(x, y, TouchPhase.Ended, new Vector2());
+        Input.mouseUp = false;
+        Input.touches = new Touch[0];
+    }
+
+    /// <summary>One frame with the mouse and the one touch at (x, y), delta in Unity's screen coordinates.</summary>
+    static void Touch(float x, float y, TouchPhase phase, Vector2 delta)
+    {
+        Input.mousePosition = new Vector3(x, Screen.height - y, 0);
+        Input.touches = new[] { new Touch { phase = phase, position = new Vector2(x, Screen.height - y), deltaPosition = delta } };
+        Engine.Frame();
     }
 
     /// <summary>What the last OnGUI drew and the active NGUI labels.</summary>
@@ -84,6 +112,10 @@ public static class Host
                 return true;
             case "click" when w.Length == 3:
                 Click(float.Parse(w[1], CultureInfo.InvariantCulture), float.Parse(w[2], CultureInfo.InvariantCulture));
+                return true;
+            case "drag" when w.Length == 5:
+                float[] p = Array.ConvertAll(w[1..], v => float.Parse(v, CultureInfo.InvariantCulture));
+                Drag(p[0], p[1], p[2], p[3]);
                 return true;
             case "frames" when w.Length == 2:
                 Frames(int.Parse(w[1]));

@@ -214,7 +214,7 @@ public class BattleTests
         Host.Send("Battle", "Finish", "3");
         Host.Frames(21);
         Host.Click(506, 650);
-        Host.Frames(14);
+        Host.Frames(13);
         Assert.True(Shows("Texture (173, 175, 0, 0) texFinishedMark rotated -20"));
         Host.Frames(5);
         Assert.True(Shows("Texture (383, 185, 211, 111) texFinishedMark rotated -20"));

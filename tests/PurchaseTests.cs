@@ -48,13 +48,7 @@ public class PurchaseTests : IDisposable
     public void DraggingLeftPagesToTheNextPack()
     {
         OpenPanel(true);
-        Vector2 at = new Vector2(500, 400);
-        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Moved, TouchPhase.Ended })
-        {
-            Input.touches = new[] { new Touch { phase = phase, position = at, deltaPosition = new Vector2(-150, 0) } };
-            Host.Frames(1);
-        }
-        Input.touches = new Touch[0];
+        Host.Run("drag 500 400 350 400");
         Host.Frames(20);
         Assert.Contains("PayMoneyByEgameSdk 1011", Logged(() => Host.Click(240, 535)));
     }

@@ -354,10 +354,12 @@ public class ShopTests
     }
 
     [Fact]
-    public void DraggingInThePreviewAreaTurnsTheModel()
+    public void DraggingInThePreviewAreaTurnsTheModelAndTapsDoNot()
     {
         Click(100, 300);
-        Click(160, 300);
+        Click(810, 120);
+        Assert.Equal(0f, (Shop.player.transform.rotation * Vector3.forward).x, 2);
+        Host.Run("drag 100 300 160 300");
         Assert.Equal(-0.866f, (Shop.player.transform.rotation * Vector3.forward).x, 2);
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using GameSpace;
@@ -208,8 +209,8 @@ public class HeroSelectTests : IDisposable
         Assert.False(panel.achievePointOutIcon.gameObject.activeSelf || panel.pointOutIcon.gameObject.activeSelf);
     }
 
-    /// <summary>Runs frames until the login gift check has run: 1 s after the handler starts on the event clock, which (with
-    /// its pending tasks) outlives a game, so an earlier test's clock may delay it.</summary>
+    /// <summary>Runs frames until the login gift check has run: 1 s after the handler starts, or sooner when an earlier
+    /// game's check is still pending (the event tasks outlive a game).</summary>
     static void UntilLoginGiftCheck()
     {
         bool done = false;
@@ -223,6 +224,19 @@ public class HeroSelectTests : IDisposable
         Host.Start("SelectHero");
         UntilLoginGiftCheck();
         Assert.NotNull(Panel("DailySignPanel(Clone)"));
+    }
+
+    [Fact]
+    public void AFreshRunOpensTheLoginGiftOneSecondIn()
+    {
+        // A fresh process, as the stand-in's clock goes on across games; the program runs two frames before the command.
+        var run = new ProcessStartInfo("dotnet", "\"" + typeof(Host).Assembly.Location + "\" SelectHero") { RedirectStandardInput = true, RedirectStandardOutput = true };
+        using (Process example = Process.Start(run))
+        {
+            example.StandardInput.Write("frames 29\n");
+            example.StandardInput.Close();
+            Assert.Contains("DailySignPanelCenter onEnable", example.StandardOutput.ReadToEnd());
+        }
     }
 
     [Fact]

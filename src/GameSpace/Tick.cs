@@ -4,7 +4,7 @@ namespace GameSpace
 {
     /// <summary>
     /// Holds every dispatcher's ENTER_FRAME listeners. Each frame it dispatches ENTER_FRAME and then
-    /// drains the shared event queue; it starts itself on first use.
+    /// drains the shared event queue; it starts itself on first use, setting the event clock to Time.time.
     /// </summary>
     public class Tick : EventDispatcher
     {
@@ -24,6 +24,7 @@ namespace GameSpace
                     GameObject go = new GameObject("Tick");
                     Object.DontDestroyOnLoad(go);
                     _runner = go.AddComponent<TickRunner>();
+                    EventDispatcher.runMethod(Time.time);
                 }
                 return _instance;
             }

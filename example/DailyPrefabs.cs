@@ -37,6 +37,8 @@ public static partial class Prefabs
         }
         center.GainGold = new Texture2D(64, 64) { name = "gold" };
         center.GainDFI = new Texture2D(64, 64) { name = "diamond" };
+        var signItem = Scenes.AddChild(panelOut, "SignItem").AddComponent<DailySignItemCenter>();
+        signItem._btnSign = Scenes.AddButton(signItem.gameObject, "btnSign", signItem.gameObject, "btnSignClick").AddComponent<UIImageButton>();
         Button(sign, "btn_Close", "CloseSignPanel");
         Resources.Add("FunctionPanel/DailySignPanel", sign);
 

@@ -75,6 +75,13 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
+    public void TheSignItemsButtonReachesItsHandler()
+    {
+        OpenSign();
+        Assert.Contains("btnSignClick", HeroSelectTests.Logged(() => Host.Run("send btnSign OnClick")));
+    }
+
+    [Fact]
     public void RewardTimeNeedsAnotherDayAndAnHourPastThree()
     {
         DailySignPanelCenter panel = OpenSign();

@@ -72,6 +72,9 @@ public static partial class Prefabs
         Resources.Add("FunctionPanel/AchievementPanel", achieve);
 
         var rank = new GameObject("RankingListPanel");
+        var ranking = rank.AddComponent<RankingListPanelCenter>();
+        ranking.rows = new UILabel[10];
+        for (int i = 0; i < ranking.rows.Length; i++) ranking.rows[i] = Scenes.AddChild(rank, "Rank" + i).AddComponent<UILabel>();
         Close(rank, "btn_CloseRank", Handler(rank).gameObject, "RankingListClosePanel");
         Tabs(rank, "ShowAchievementPanel", "ShowDailyTaskPanel", "ShowGiftTaskPanel");
         Resources.Add("FunctionPanel/RankingListPanel", rank);

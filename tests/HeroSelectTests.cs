@@ -127,6 +127,15 @@ public class HeroSelectTests : IDisposable
     }
 
     [Fact]
+    public void TheRankingPanelListsTheServersBestPlayers()
+    {
+        Store.nickName = "Ann";
+        RankServer.Submit("Ann", 99999);
+        Host.Run("send EventHandle RankingList");
+        Assert.Equal("1 Ann 99999", GameObject.Find("Rank0").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void TheLuckyWheelGoesBackWhereItCameFromAndBackLeavesForTheMainMenu()
     {
         Host.Send("EventHandle", "SelectHeroWheelClick");

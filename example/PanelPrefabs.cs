@@ -2,8 +2,8 @@ using UnityEngine;
 
 public static partial class Prefabs
 {
-    /// <summary>The FunctionPanel prefabs of the sign-in, first charge, gift task, achievement, ranking, about, token and
-    /// the plain panels; buttons send their handler through UIButtonMessage.</summary>
+    /// <summary>The FunctionPanel prefabs of the sign-in, first charge, gift task, achievement, ranking, name, about, token
+    /// and the plain panels; buttons send their handler through UIButtonMessage.</summary>
     static void FunctionPanels()
     {
         AllFunctionBtnClick Handler(GameObject root)
@@ -108,7 +108,12 @@ public static partial class Prefabs
         var oneJiao = new GameObject("OneJiaoGiftPack");
         oneJiao.AddComponent<YiJiaoRecharge>();
         Resources.Add("FunctionPanel/OneJiaoGiftPack", oneJiao);
-        foreach (string plain in new[] { "SettingPanel", "DuiHuanMaPanel", "PlayerNamePanel", "NetTishiPanel" })
+        var name = new GameObject("PlayerNamePanel");
+        var namePanel = name.AddComponent<PlayerNamePanelCenter>();
+        namePanel.nameInput = Scenes.AddChild(name, "NameInput").AddComponent<UIInput>();
+        Scenes.AddButton(name, "btn_SureName", name, "SureNameClick");
+        Resources.Add("FunctionPanel/PlayerNamePanel", name);
+        foreach (string plain in new[] { "SettingPanel", "DuiHuanMaPanel", "NetTishiPanel" })
             Resources.Add("FunctionPanel/" + plain, new GameObject(plain));
     }
 }

@@ -1,10 +1,23 @@
-// Stand-in for the game's ranking server: keeps each player's best score in memory.
+// Stand-in for the game's ranking server: keeps each player's best score and each device's name in memory.
 using System.Collections.Generic;
 using System.Linq;
 
 public static class RankServer
 {
     static readonly Dictionary<string, int> best = new Dictionary<string, int>();
+    static readonly Dictionary<string, string> names = new Dictionary<string, string>();
+
+    /// <summary>Registers the player's name under the device id.</summary>
+    public static void RegisterName(string deviceId, string name)
+    {
+        names[deviceId] = name;
+    }
+
+    /// <summary>The name registered under the device id, empty if none.</summary>
+    public static string GetName(string deviceId)
+    {
+        return names.TryGetValue(deviceId, out string name) ? name : string.Empty;
+    }
 
     /// <summary>The player's best score, 0 if none was submitted.</summary>
     public static int GetBest(string name)

@@ -23,6 +23,7 @@ public class HeroSelectTests : IDisposable
     {
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         GameData.recvGiftWin = true;
+        RankServer.RegisterName(SystemInfo.deviceUniqueIdentifier, string.Empty);
     }
 
     /// <summary>What the action logged.</summary>
@@ -124,6 +125,23 @@ public class HeroSelectTests : IDisposable
         Assert.Equal("LoadingPage", Application.loadedLevelName);
         Assert.Equal(GameMode.EndlessChallenge, GlobalPlayerInfo.Instance.currentGameMode);
         Assert.Equal("BattleScene", GlobalPlayerInfo.Instance.nextLevelName);
+    }
+
+    [Fact]
+    public void TheNamePanelRefusesAnEmptyNameAndStoresRegistersAndClosesOnAName()
+    {
+        Host.Run("send EventHandle ShowPlayerName");
+        Assert.Contains("Message: 昵称不能为空。", Logged(() => Host.Run("send btn_SureName OnClick")));
+        Host.Run("send NameInput OnInput Ann");
+        Host.Run("send btn_SureName OnClick");
+        Assert.Null(Panel("PlayerNamePanel(Clone)"));
+        Assert.Equal("Ann", PlayerPrefs.GetString("nickName"));
+        // A player without the name on this device gets it back from the server, so endless mode starts.
+        Store.nickName = string.Empty;
+        Store.EndlessHasUnlock = true;
+        Host.Send("EventHandle", "GoEndLess");
+        Assert.Equal("Ann", Store.nickName);
+        Assert.Equal(GameMode.EndlessChallenge, GlobalPlayerInfo.Instance.currentGameMode);
     }
 
     [Fact]

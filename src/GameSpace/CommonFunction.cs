@@ -247,11 +247,11 @@ namespace GameSpace
         }
 
         /// <summary>
-        /// Would ask the server for the nickname by device id; the ranking server has no such lookup.
+        /// Asks the ranking server for the nickname registered under this device's id (empty when none is).
         /// </summary>
         public static void getUserNickName()
         {
-            Debug.Log("getUserNickName: no device lookup, nickName stays " + PlayerStoreData.Instance.nickName);
+            PlayerStoreData.Instance.nickName = RankServer.GetName(SystemInfo.deviceUniqueIdentifier);
         }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's static services: Time, Debug, Application, Resources, PlayerPrefs, Screen, Input, LayerMask.
+// Stand-in for Unity's static services: Time, Debug, Application, Resources, PlayerPrefs, SystemInfo, Screen, Input, LayerMask.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -126,6 +126,12 @@ namespace UnityEngine
         public static bool HasKey(string key) { return values.ContainsKey(key); }
         public static void DeleteAll() { values.Clear(); }
         public static void Save() { }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>The machine's name stands in for the device's id.</summary>
+        public static string deviceUniqueIdentifier { get { return Environment.MachineName; } }
     }
 
     public static class Screen

@@ -63,6 +63,24 @@ public class DailyTests : IDisposable
     }
 
     [Fact]
+    public void ASecondTapOnTheClaimButtonReachesNothing()
+    {
+        OpenSign();
+        Host.Run("send btnGet OnClick");
+        int gold = Store.Gold;
+        Assert.Contains("collider is disabled", HeroSelectTests.Logged(() => Host.Run("send btnGet OnClick")));
+        Assert.Equal(gold, Store.Gold);
+        Assert.Equal(1, Store.specSignCount);
+    }
+
+    [Fact]
+    public void TheSignItemsButtonReachesItsHandler()
+    {
+        OpenSign();
+        Assert.Contains("btnSignClick", HeroSelectTests.Logged(() => Host.Run("send btnSign OnClick")));
+    }
+
+    [Fact]
     public void RewardTimeNeedsAnotherDayAndAnHourPastThree()
     {
         DailySignPanelCenter panel = OpenSign();

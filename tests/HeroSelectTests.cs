@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using GameSpace;
@@ -22,6 +23,7 @@ public class HeroSelectTests : IDisposable
     {
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         GameData.recvGiftWin = true;
+        RankServer.RegisterName(SystemInfo.deviceUniqueIdentifier, string.Empty);
     }
 
     /// <summary>What the action logged.</summary>
@@ -142,6 +144,32 @@ public class HeroSelectTests : IDisposable
     }
 
     [Fact]
+    public void TheNamePanelRefusesAnEmptyNameAndStoresRegistersAndClosesOnAName()
+    {
+        Host.Run("send EventHandle ShowPlayerName");
+        Assert.Contains("Message: 昵称不能为空。", Logged(() => Host.Run("send btn_SureName OnClick")));
+        Host.Run("send NameInput OnInput Ann");
+        Host.Run("send btn_SureName OnClick");
+        Assert.Null(Panel("PlayerNamePanel(Clone)"));
+        Assert.Equal("Ann", PlayerPrefs.GetString("nickName"));
+        // A player without the name on this device gets it back from the server, so endless mode starts.
+        Store.nickName = string.Empty;
+        Store.EndlessHasUnlock = true;
+        Host.Send("EventHandle", "GoEndLess");
+        Assert.Equal("Ann", Store.nickName);
+        Assert.Equal(GameMode.EndlessChallenge, GlobalPlayerInfo.Instance.currentGameMode);
+    }
+
+    [Fact]
+    public void TheRankingPanelListsTheServersBestPlayers()
+    {
+        Store.nickName = "Ann";
+        RankServer.Submit("Ann", 99999);
+        Host.Run("send EventHandle RankingList");
+        Assert.Equal("1 Ann 99999", GameObject.Find("Rank0").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void TheLuckyWheelGoesBackWhereItCameFromAndBackLeavesForTheMainMenu()
     {
         Host.Send("EventHandle", "SelectHeroWheelClick");
@@ -224,8 +252,8 @@ public class HeroSelectTests : IDisposable
         Assert.False(panel.achievePointOutIcon.gameObject.activeSelf || panel.pointOutIcon.gameObject.activeSelf);
     }
 
-    /// <summary>Runs frames until the login gift check has run: 1 s after the handler starts on the event clock, which (with
-    /// its pending tasks) outlives a game, so an earlier test's clock may delay it.</summary>
+    /// <summary>Runs frames until the login gift check has run: 1 s after the handler starts, or sooner when an earlier
+    /// game's check is still pending (the event tasks outlive a game).</summary>
     static void UntilLoginGiftCheck()
     {
         bool done = false;
@@ -239,6 +267,19 @@ public class HeroSelectTests : IDisposable
         Host.Start("SelectHero");
         UntilLoginGiftCheck();
         Assert.NotNull(Panel("DailySignPanel(Clone)"));
+    }
+
+    [Fact]
+    public void AFreshRunOpensTheLoginGiftOneSecondIn()
+    {
+        // A fresh process, as the stand-in's clock goes on across games; the program runs two frames before the command.
+        var run = new ProcessStartInfo("dotnet", "\"" + typeof(Host).Assembly.Location + "\" SelectHero") { RedirectStandardInput = true, RedirectStandardOutput = true };
+        using (Process example = Process.Start(run))
+        {
+            example.StandardInput.Write("frames 29\n");
+            example.StandardInput.Close();
+            Assert.Contains("DailySignPanelCenter onEnable", example.StandardOutput.ReadToEnd());
+        }
     }
 
     [Fact]

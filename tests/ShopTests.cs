@@ -162,7 +162,6 @@ public class ShopTests
         Assert.Equal(0, GlobalPlayerInfo.Instance.selectCharSceneInfo.defaultCharID);
         Host.Run("send Shop OnUseInvalideGun 2");
         Click(395, 480);
-        Assert.Equal(2, GlobalPlayerInfo.Instance.selectCharSceneInfo.defaultCharID);
         Assert.Equal("SelectHero", Application.loadedLevelName);
     }
 

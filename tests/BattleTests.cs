@@ -250,18 +250,20 @@ public class BattleTests
         Assert.Equal("SelectLevel", Application.loadedLevelName);
     }
 
-    [Fact]
-    public void LeavingAWonBattleGivesTheShownGoldAndExpAndExpRaisesTheLevel()
+    [Theory]
+    [InlineData("3", 2300, 2, 30)]
+    [InlineData("0", 2000, 1, 80)]
+    public void LeavingAWonBattleGivesTheShownGoldAndExpAndExpRaisesTheLevelALostOneNone(string stars, int gold, int level, int exp)
     {
         Store.Exp = 80;
-        Host.Send("Battle", "Finish", "3");
+        Host.Send("Battle", "Finish", stars);
         Host.Frames(21);
         Host.Click(506, 650);
         Host.Frames(45);
         Host.Click(506, 650);
-        Assert.Equal(2300, Store.Gold);
-        Assert.Equal(2, Store.Level);
-        Assert.Equal(30, Store.Exp);
+        Assert.Equal(gold, Store.Gold);
+        Assert.Equal(level, Store.Level);
+        Assert.Equal(exp, Store.Exp);
     }
 
     [Fact]

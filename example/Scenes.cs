@@ -24,9 +24,23 @@ public static partial class Scenes
             case "Shop":
                 Shop();
                 break;
+            case "LoadingPage":
+                new GameObject("LoadingPage").AddComponent<LoadingPage>();
+                break;
             default:
                 Debug.Log("scene " + name + " has no composed objects");
                 break;
         }
+    }
+}
+
+/// <summary>
+/// Stands in for the scene "LoadingPage", which is outside the slice: it loads the slice's one battle scene.
+/// </summary>
+public class LoadingPage : MonoBehaviour
+{
+    void Start()
+    {
+        SceneTools.LoadLevelAsync(CsConst.EndlessModeLevel);
     }
 }

@@ -167,6 +167,25 @@ public class LevelSelectTests
     }
 
     [Fact]
+    public void AStartReachesTheBattleOnItsMapAndAWonBattleBringsItsGoldBack()
+    {
+        Tap("Level201");
+        Tap("btn_SureTry");
+        Tap("btn_Start");
+        Host.Frames(3);
+        Assert.Equal("BattleScene", Application.loadedLevelName);
+        Assert.Equal(201, GlobalPlayerInfo.Instance.currentMapID);
+        Host.Run("send Battle Finish 3");
+        Host.Frames(21);
+        Host.Click(506, 650);
+        Host.Frames(45);
+        Host.Click(506, 650);
+        Host.Frames(3);
+        Assert.Equal("SelectLevel", Application.loadedLevelName);
+        Assert.Equal("2300", GameObject.Find("Money_NUM").GetComponent<UILabel>().text);
+    }
+
+    [Fact]
     public void AfterThreeStartedBattlesTheGiftPanelOpensInsteadAndItsCloseContinues()
     {
         Store.BuyGun(2);

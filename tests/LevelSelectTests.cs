@@ -182,7 +182,7 @@ public class LevelSelectTests
         Host.Click(506, 650);
         Host.Frames(3);
         Assert.Equal("SelectLevel", Application.loadedLevelName);
-        Assert.Equal("2300", GameObject.Find("Money_NUM").GetComponent<UILabel>().text);
+        Assert.Equal((2000 + StaticGameData.GetMapData(201).GainMoney).ToString(), GameObject.Find("Money_NUM").GetComponent<UILabel>().text);
     }
 
     [Fact]

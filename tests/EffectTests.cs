@@ -89,9 +89,11 @@ public class EffectTests
         Assert.InRange(go.transform.position.y, 1.99f, 2f);
         Assert.DoesNotContain(player, UITextEffectPlayer.playerList);
 
-        new UITextEffectPlayer();
+        var front = new UITextEffectPlayer();
         Assert.True(go.activeSelf);
         Assert.Equal(1f, go.GetComponent<UIPanel>().alpha);
+        front.play("Crit", new Vector3(1, 0, 0), 2, null, true);
+        Assert.Equal(new Vector3(0.5f, 0, 0), go.transform.position);
     }
 
     [Fact]
@@ -126,7 +128,13 @@ public class EffectTests
         effect.close();
         Assert.False(effect.isPlay());
         effect.free();
-        Assert.Same(effect.go, new EffectPlayer(Prefabs.HitEffect).go);
+        var reused = new EffectPlayer(Prefabs.HitEffect);
+        Assert.Same(effect.go, reused.go);
+        reused.bondTransform = bond;
+        reused.targetTransform = target;
+        reused.play();
+        Assert.Equal(Vector3.zero, reused.go.transform.position);
+        Assert.Equal(new Vector3(0.6f, 0, 0.8f), xffect.directionAxis);
     }
 
     [Fact]

@@ -39,6 +39,10 @@ public class EventSystemTests
         dispatcher.removeEventListener(Events.ENTER_FRAME, onFrame);
         Host.Frames(2);
         Assert.Equal(3, frames);
+        dispatcher.addEventListener(Events.ENTER_FRAME, onFrame);
+        dispatcher.removeAllEvents();
+        Host.Frames(2);
+        Assert.Equal(3, frames);
     }
 
     [Fact]

@@ -96,13 +96,6 @@ namespace GameSpace
                 GameObjectUtil.show(_go);
             }
             
-            // lookAt also stores the point, so update() keeps re-aiming at it every frame for
-            // moving effects.
-            if (_targetTransform != null)
-            {
-                lookAt(_targetTransform.position);    
-            }
-              
             // Deactivating and then reactivating restarts the effect from its beginning, even if
             // it was already playing. The bond position is applied in between, so the restart
             // begins at the bond point plus _offset.
@@ -110,6 +103,12 @@ namespace GameSpace
             if (_bondTransform != null)
             {
                 _transform.position = _bondTransform.position + _offset;
+            }
+            // Aimed from the bond point just set. lookAt also stores the point, so update() keeps
+            // re-aiming at it every frame for moving effects.
+            if (_targetTransform != null)
+            {
+                lookAt(_targetTransform.position);    
             }
             _xffect.Active();
 

@@ -58,8 +58,8 @@ namespace GameSpace
 
             try
             {
-                // ENTER_FRAME listeners of any dispatcher whose id is not "Tick" are held by
-                // Tick.instance, not locally. Only an id of "Tick" stores them in _eventMap.
+                // ENTER_FRAME listeners of any dispatcher whose id is not "Tick" are run by
+                // Tick.instance, so they are looked up there; the local copy only serves removal.
                 // Delegate equality compares target and method, so the same handler on different
                 // instances stays distinct.
                 if (type == Events.ENTER_FRAME && id != "Tick")
@@ -111,7 +111,7 @@ namespace GameSpace
                 {
                     Tick.instance.addEventListener(type, method);
                 }
-                else
+                // ENTER_FRAME listeners are also kept here, so removeAllEvents can take them off Tick.
                 {
                     System.Collections.ArrayList eventList = (System.Collections.ArrayList)_eventMap.get(type);
                     if (eventList == null)
@@ -200,7 +200,7 @@ namespace GameSpace
                 {
                     Tick.instance.removeEventListener(type, method);
                 }
-                else
+                // The local copy of an ENTER_FRAME listener goes as well.
                 {
                     System.Collections.ArrayList eventList = (System.Collections.ArrayList)_eventMap.get(type);
                     if (eventList == null)

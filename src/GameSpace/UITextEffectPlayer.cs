@@ -102,7 +102,7 @@ namespace GameSpace
             _mustFront = mustFront;
             if (_mustFront)
             {
-                srcPos = getFrontPosition(srcPos);
+                _srcPos = getFrontPosition(srcPos);
             }
            
             _followTransform = followTransform;

@@ -49,16 +49,15 @@ public class MoneyPurchaseShowcaseView : ITouchSlidePanelView
 	public void OnDrawView(float startX, float startY, bool buttonActive = true)
 	{
 		float xPos = startX / CsGUI.XRate;
-		// This local shadows the scale field, so drawing uses 1.4 while Width and Height are sized
-		// with 1.34.
-		float scale = 1.4f;
+		// Drawn with the scale field, the same as Width and Height.
+		float scale = this.scale;
 		float width = 156 * scale;
 		float height = 259 * scale;
 
 		GUI.DrawTexture( CsGUI.CRect( xPos, 0, width, height , UIRelative.AllRelative), commonData.texPurchaseFrame );
 		// The "c" format uses the panel's culture, so a price of 0.99 shows in that culture's
 		// currency format.
-		if( GUI.Button( CsGUI.CRect( xPos + 46, 300f, 92 * scale, 33 * scale, UIRelative.AllRelative), paidMoney.ToString("c", commonData.country), commonData.buyButtonStyle) ) 
+		if( GUI.Button( CsGUI.CRect( xPos + 46, 300f, 92 * scale, 33 * scale, UIRelative.AllRelative), paidMoney.ToString("c", commonData.country), commonData.buyButtonStyle) && buttonActive ) 
 		{
             Debug.Log("button click " + buttonActive);
 

@@ -38,6 +38,9 @@ public class PurchaseTests : IDisposable
         string log = Logged(() => Host.Click(450, 535));
         Assert.Contains("PayMoneyByEgameSdk 1000 立即购买2000金币: not paid", log);
         Assert.Equal(2000, Store.Gold);
+        GameData.moneyPurchasePanel.SetActive(false);
+        Assert.DoesNotContain("PayMoneyByEgameSdk", Logged(() => Host.Click(450, 535)));
+        GameData.moneyPurchasePanel.SetActive(true);
         Host.Click(910, 210);
         Host.Frames(10);
         Assert.False(GameData.moneyPurchasePanel.enabled);

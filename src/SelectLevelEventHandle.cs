@@ -608,14 +608,14 @@ public class SelectLevelEventHandle : MonoBehaviour {
         mission1.TuijianID = weaponData.id;
         mission1.ShopCategory = ShopCategory.Weapon;
         mission1.ShaShangValue1 = "+" + weaponData.power[0].ToString();
-        mission1.TokenCount1 = weaponData.Price.ToString();
+        WeaponPriceData weaponPriceData = checkWeaponUnlock(weaponData);
+        mission1.TokenCount1 = weaponPriceData._buyPrice.ToString();
         mission1.ItemDseName = weaponData.WeaponName;
         mission1.ItemDes1 = weaponData.WeaponDescribe;
         mission1.PanelSelf = GameObject.Find("LevelTaskMission1");
         mission1.TuiGuangItemPic1 = Resources.Load("Texture/Shop/bg_" + weaponData.modelName) as Texture;
-        // The currency icon follows payType only. The level-lock price rule in checkWeaponUnlock
-        // is not applied here.
-        mission1.TokenPic1 = weaponData.payType == 0 ? TuGold : TuDiamond;
+        // Price and currency icon follow checkWeaponUnlock, as the purchase does.
+        mission1.TokenPic1 = weaponPriceData._buyType == 0 ? TuGold : TuDiamond;
         mission1.BigTitle1 = StaticGameScripts.GetSceneScript("Global").GetScript("TryThis");
 
         CommonFunction.ShowRenderTextureRole(PlayerStoreData.Instance.selectedCharID, weaponData.id, true);

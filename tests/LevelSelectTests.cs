@@ -80,6 +80,7 @@ public class LevelSelectTests
     {
         Store.selectedCharID = 2;
         Tap("Level201");
+        Assert.Equal("25", Text("LevelTaskMission1", "TokenCount"));
         Tap("btn_BuyItem");
         Assert.True(Store.HasGun(12));
         Assert.Equal(50 - 25, Store.Diamond);

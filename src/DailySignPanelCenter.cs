@@ -83,8 +83,8 @@ public class DailySignPanelCenter : MonoBehaviour
 				Debug.Log("setting jin can click");
 				bag.DayBtnState = DayBtnState.Cilcked;	
 				
-				// Today's day is claimable only if CheckRwardTime allows it.
-				if(CheckRwardTime())
+				// Today's day is claimable only if CheckRwardTime allows it and the local clock is right.
+				if(CheckRwardTime() && TimeUtil.LocalTimeIsRight())
 				{
 					bag.GetBtnState = true;	
 				}else{

@@ -41,6 +41,13 @@ public class DailyTests : IDisposable
         Assert.True(GameObject.Find("btnGet").GetComponent<BoxCollider>().enabled);
         Assert.Equal("button_light", Sprite("btnGet"));
         Assert.Contains(Resources.FindObjectsOfTypeAll(typeof(GameObject)), o => o.name == "Cohen-1(Clone)" && ((GameObject)o).tag == "Untagged");
+
+        Host.Run("send btn_Close OnClick");
+        NTPTimeClient.serverTime = DateTime.Now.AddHours(1);
+        OpenSign();
+        Host.Frames(1);
+        Assert.False(GameObject.Find("btnGet").GetComponent<BoxCollider>().enabled);
+        Assert.Equal("button_black", Sprite("btnGet"));
     }
 
     [Fact]

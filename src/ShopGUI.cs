@@ -394,8 +394,8 @@ public class ShopGUI : MonoBehaviour
 
         weaponShowcasePanel = new HorizontalTouchSlidePanel(CsGUI.CRect(388, 179, 636, 550, UIRelative.AllRelative), panelContent, 0, 300);
         // If the selected gun is on the last page, the panel opens one page earlier. For example,
-        // with 4 pages and the gun on page 3, CurrentIndex is 2.
-        if (selectIndex == (panelContent.Count - 1))
+        // with 4 pages and the gun on page 3, CurrentIndex is 2; a single page stays at 0.
+        if (selectIndex > 0 && selectIndex == (panelContent.Count - 1))
         {
             selectIndex = panelContent.Count - 2;
         }
@@ -507,15 +507,16 @@ public class ShopGUI : MonoBehaviour
 
             lastPosX = Input.mousePosition.x;
             // Dragging ends on button release or as soon as the pointer leaves the preview area. A
-            // new drag only starts with a press inside that area.
-            if (Input.GetMouseButtonUp(0) || !CsGUI.CRect(0, 130, 280, 500, UIRelative.AllRelative).Contains(Input.mousePosition))
+            // new drag only starts with a press inside that area. The mouse's y counts from the
+            // bottom, the GUI rect's from the top.
+            if (Input.GetMouseButtonUp(0) || !CsGUI.CRect(0, 130, 280, 500, UIRelative.AllRelative).Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
             {
                 rotateModel = false;
             }
         }
         else if (Input.GetMouseButtonDown(0))
         {
-            if (CsGUI.CRect(0, 130, 280, 500, UIRelative.AllRelative).Contains(Input.mousePosition))
+            if (CsGUI.CRect(0, 130, 280, 500, UIRelative.AllRelative).Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y)))
             {
                 lastPosX = Input.mousePosition.x;
                 rotateModel = true;

@@ -32,6 +32,7 @@ public class ShopTests
     [Fact]
     public void TabsShowTheirShowcaseAndInfoBoard()
     {
+        Assert.Same(Shop, GameData.shopGUI);
         Assert.True(Drawn("沙漠之鹰: "));
         Click(690, 120);
         Assert.Equal(ShopCategory.Skill, Shop.category);

@@ -351,6 +351,7 @@ public class AllFunctionBtnClick : MonoBehaviour
 	{
 		if(Input.touchCount!=1)
 		{
+			return;
 		}	
 		// Players who already charged get the item list; others go to BuyDFIClick.
 		if(PlayerStoreData.Instance.HasFirstCharge)

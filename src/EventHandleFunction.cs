@@ -916,7 +916,7 @@ public class EventHandleFunction : MonoBehaviour
         Loading.transform.localPosition = new Vector3(0, 0, -1400);
 
         Loading.GetComponent<UIPanel>().enabled = true;
-        load.GetComponent<LoadingAnimation>().enabled = true;
+        Loading.GetComponent<LoadingAnimation>().enabled = true;
 
         Loading.transform.localScale = new Vector3(1, 1, 1);
     }

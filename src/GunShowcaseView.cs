@@ -94,7 +94,7 @@ public class GunShowcaseView : ITouchSlidePanelView
 		{
 			// A tap (under 10 horizontal movement) selects the gun and also previews it through
 			// ChangeGun.
-			if(Input.touches[0].deltaPosition.x<10)
+			if(Mathf.Abs(Input.touches[0].deltaPosition.x)<10)
 			{
 				if(canUse)
 					commonData.ChangeGun(weaponData[i]);

@@ -76,7 +76,7 @@ public class InnateShowcaseView : ITouchSlidePanelView
 		//选择按钮
 		if(GUI.Button(CsGUI.CRect(posX,posY,250,180,CsGUI.UIRelative.AllRelative),string.Empty,"btnWeaponPreview") && commonData.selectedInnateID != data.InnateID)
 		{
-			if(Input.touches[0].deltaPosition.x<10)
+			if(Mathf.Abs(Input.touches[0].deltaPosition.x)<10)
 				commonData.selectedInnateID = data.InnateID;
 		}
 		

@@ -93,7 +93,7 @@ public class ItemShowcaseView : ITouchSlidePanelView
 		{
 			// Only a touch that moved less than 10 horizontally this frame selects the item, so
 			// sliding the panel does not change the selection.
-			if(Input.touches[0].deltaPosition.x<10)
+			if(Mathf.Abs(Input.touches[0].deltaPosition.x)<10)
 				commonData.selectedItemID = itemData[i].ItemID;
 		}
 		

@@ -60,7 +60,7 @@ public class SkillShowcaseView : ITouchSlidePanelView
 		
 		if(GUI.Button(CsGUI.CRect(posX,posY,250,180,CsGUI.UIRelative.AllRelative),string.Empty,"btnWeaponPreview") && commonData.selectedSkillID != data.SkillID)
 		{
-			if(Input.touches[0].deltaPosition.x<10)
+			if(Mathf.Abs(Input.touches[0].deltaPosition.x)<10)
 				commonData.selectedSkillID = data.SkillID;
 		}
 		

@@ -92,8 +92,9 @@ public class EventHandleFunction : MonoBehaviour
         }
 
         // recvGiftWin is static, so the sign-in gift window opens at most once until something
-        // resets that flag, even if this screen is loaded again.
-        if(PlayerStoreData.Instance.checkGetGift() && GameData.eventHandleFunction != null && GameData.recvGiftWin == false){
+        // resets that flag, even if this screen is loaded again. It does not open a second one
+        // over a sign-in panel the player has already opened.
+        if(PlayerStoreData.Instance.checkGetGift() && GameData.eventHandleFunction != null && GameData.recvGiftWin == false && GameObject.Find("PanelOut") == null){
             GameData.eventHandleFunction.GiftBagClick();
             GameData.recvGiftWin = true;
         }

@@ -267,6 +267,12 @@ public class HeroSelectTests : IDisposable
         Host.Start("SelectHero");
         UntilLoginGiftCheck();
         Assert.NotNull(Panel("DailySignPanel(Clone)"));
+
+        GameData.recvGiftWin = false;
+        Host.Start("SelectHero");
+        Host.Send("EventHandle", "GiftBagClick");
+        UntilLoginGiftCheck();
+        Assert.Single(GameObject.Find("FunctionPanelParent").GetComponentsInChildren<DailySignPanelCenter>());
     }
 
     [Fact]

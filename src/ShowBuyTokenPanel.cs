@@ -8,9 +8,11 @@ public class ShowBuyTokenPanel : MonoBehaviour
 {
     /// <summary>
     /// Diamond pack index 0-3 through the scene's purchase panel and the pay channel, as CommonFunction.buyMoney starts it.
+    /// As a pack picked on the purchase panel, it resumes no purchase left pending by an earlier unpaid top-up.
     /// </summary>
     public void AttemptBuyDiamond(int index)
     {
+        GameData.buyTypeGlobal = BuyType.Null;
         GameData.moneyPurchasePanel.checkInitPayMethod();
         GameData.moneyPurchasePanel.OnAttemptBuyDiamond(index, true);
     }

@@ -115,6 +115,17 @@ public class PanelTests
         Assert.Equal(3, Store.Diamond);
         Tap("btn_CloseToken");
         Assert.Null(GameObject.Find("ConversionPanel"));
+
+        Store.Gold = 100;
+        Tap("Level201");
+        Tap("btn_BuyItem");
+        Tap("btn_CloseTry");
+        Open("BuyDFIClick");
+        EgamePayAgent.answerPaid = true;
+        Tap("btn_Token2");
+        EgamePayAgent.answerPaid = false;
+        Assert.Equal(3 + 48, Store.Diamond);
+        Assert.False(Store.HasGun(2));
     }
 
     [Fact]

@@ -29,7 +29,7 @@ public class BattleShopShowcaseView : ITouchSlidePanelView
 		float posX = startX/CsGUI.XRate;
 		
 		//icon
-		GUI.DrawTexture(CsGUI.CRect(posX+20,startY,214,171,CsGUI.UIRelative.AllRelative),(Texture)commonData.texShopItemBg);
+		GUI.DrawTexture(CsGUI.CRect(posX+20,startY,214,171,CsGUI.UIRelative.AllRelative),commonData.texShopItemBg);
 		GUI.DrawTexture(CsGUI.CRect(posX+63,startY+20,128,128,CsGUI.UIRelative.AllRelative),itemTex);
 
 		

@@ -66,27 +66,27 @@ public class GunShowcaseView : ITouchSlidePanelView
 			return;
 		
 		//武器边框
-		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),(Texture)commonData.weaponFrame);
+		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),commonData.weaponFrame);
 		//武器图片
-		GUI.DrawTexture(CsGUI.CRect(posX,posY,250,180,CsGUI.UIRelative.AllRelative),(Texture)weaponTex[i]);
+		GUI.DrawTexture(CsGUI.CRect(posX,posY,250,180,CsGUI.UIRelative.AllRelative),weaponTex[i]);
 		
 		//武器等级
 		for(int gradeIndex = 0;gradeIndex<weaponData[i].starGrade;gradeIndex++)
 		{
 			// Draws one 30-wide star per starGrade. For example, 3 stars sit at offsets 0, 30 and
 			// 60.
-			GUI.DrawTexture(CsGUI.CRect(posX+gradeIndex*30,posY+10,31,30,CsGUI.UIRelative.AllRelative),(Texture)commonData.gradeIcon);
+			GUI.DrawTexture(CsGUI.CRect(posX+gradeIndex*30,posY+10,31,30,CsGUI.UIRelative.AllRelative),commonData.gradeIcon);
 		}
 		
 		if(weaponData[i].zhuanshu == 1)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX+158,posY+2,91,50,CsGUI.UIRelative.AllRelative),(Texture)commonData.zhuanShuIcon);
+			GUI.DrawTexture(CsGUI.CRect(posX+158,posY+2,91,50,CsGUI.UIRelative.AllRelative),commonData.zhuanShuIcon);
 		}
 		
 		//是否已经选择
 		if(commonData.selectedGunID == weaponData[i].id)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),(Texture)commonData.selectedFrame);	
+			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),commonData.selectedFrame);	
 		}
 		
 		//选择按钮
@@ -105,7 +105,7 @@ public class GunShowcaseView : ITouchSlidePanelView
 		//是否达到相应的等级门槛
 		if(weaponData[i].LevelLock > PlayerStoreData.Instance.MaxLevel && canUse && PlayerStoreData.Instance.GetGun(weaponData[i].id) == null)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),(Texture)commonData.lockIcon);
+			GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),commonData.lockIcon);
 			if(GUI.Button(CsGUI.CRect(posX+8,posY+202,138,60,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript("NeedLevel")+weaponData[i].LevelLock,commonData.operateItemStyleL))
 			{
 				commonData.NotReachLevelAquire();
@@ -122,7 +122,7 @@ public class GunShowcaseView : ITouchSlidePanelView
 				else
 					commonData.OnUseInvalideGun(GetRecommendCharID(weaponData[i].id));
 			}
-			GUI.DrawTexture(CsGUI.CRect(posX+155,posY+216,30,30,CsGUI.UIRelative.AllRelative),(Texture)commonData.diamondIcon);
+			GUI.DrawTexture(CsGUI.CRect(posX+155,posY+216,30,30,CsGUI.UIRelative.AllRelative),commonData.diamondIcon);
 		}
 		else
 		{
@@ -162,7 +162,7 @@ public class GunShowcaseView : ITouchSlidePanelView
 				}
 				else
 				{
-					GUI.DrawTexture(CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),(Texture)commonData.goldIcon);
+					GUI.DrawTexture(CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),commonData.goldIcon);
 					// The price shown is the cost to go from the current grade to the next one.
 					GUI.Label(CsGUI.CRect(posX+45,posY+150,100,30,CsGUI.UIRelative.AllRelative),weaponData[i].GetUpgradeGold(characterArmData.grade).ToString(),commonData.goldPriceStyle);
 				}
@@ -199,7 +199,7 @@ public class GunShowcaseView : ITouchSlidePanelView
 				// price style.
 				GUI.DrawTexture(
 					CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),
-					(Texture)(weaponData[i].payType == 0?commonData.goldIcon:commonData.diamondIcon));
+					weaponData[i].payType == 0?commonData.goldIcon:commonData.diamondIcon);
 				GUI.Label(
 					CsGUI.CRect(posX+45,posY+150,100,30,CsGUI.UIRelative.AllRelative),
 					weaponData[i].Price.ToString(),weaponData[i].payType == 0?commonData.goldPriceStyle:commonData.diamondPriceStyle);

@@ -57,20 +57,20 @@ public class InnateShowcaseView : ITouchSlidePanelView
 	void DrawSellBox(float posX, float posY, ref InnateData data, Texture tex, bool buttonActive)
 	{
 		//物品边框
-		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),(Texture)commonData.weaponFrame);		
+		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),commonData.weaponFrame);		
 		//物品图片
 		GUI.DrawTexture(
 			CsGUI.CRect(posX+60,posY+25,128,128,CsGUI.UIRelative.AllRelative),tex);
 		GUI.DrawTexture(
 			CsGUI.CRect(posX+58,posY+23,132,132,CsGUI.UIRelative.AllRelative),
-			(Texture)commonData.skillSelectedFrame);	
+			commonData.skillSelectedFrame);	
 		//天赋名字
 		GUI.Label(CsGUI.CRect(posX+5,posY+7,250,180,CsGUI.UIRelative.AllRelative),data.InnateName,commonData.skillNameStyle);
 		
 		//是否已经选择
 		if(commonData.selectedInnateID == data.InnateID)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),(Texture)commonData.selectedFrame);	
+			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),commonData.selectedFrame);	
 		}
 
 		//选择按钮
@@ -110,7 +110,7 @@ public class InnateShowcaseView : ITouchSlidePanelView
 					commonData.ShowNotEnoughMoneyBroad(false);
 				}
 			}
-			GUI.DrawTexture(CsGUI.CRect(posX + 155, posY + 216,30,30,CsGUI.UIRelative.AllRelative),(Texture)commonData.diamondIcon);
+			GUI.DrawTexture(CsGUI.CRect(posX + 155, posY + 216,30,30,CsGUI.UIRelative.AllRelative),commonData.diamondIcon);
 		}
 		else
 		{//等级没问题
@@ -144,7 +144,7 @@ public class InnateShowcaseView : ITouchSlidePanelView
 				{
 					GuideManager.Instance.OnLearnInnate();
 					//消CD弹窗
-					((CommonInfoBroad)commonData.GetComponent<CommonInfoBroad>()).ShowInfoBroad(
+					commonData.GetComponent<CommonInfoBroad>().ShowInfoBroad(
 							Board.INNATE_REQDIAMOND,
 							new CommonInfoBroad.ShowInfoFunc(ShowNeedDiamond),
 							commonData.scripts.GetScript("Buy"),
@@ -180,13 +180,13 @@ public class InnateShowcaseView : ITouchSlidePanelView
 			{
 				GUI.DrawTexture(
 					CsGUI.CRect(posX+10,posY+150,30,30,CsGUI.UIRelative.AllRelative),
-					(Texture)commonData.diamondIcon);				
+					commonData.diamondIcon);				
 			}
 			else
 			{
 				GUI.DrawTexture(
 					CsGUI.CRect(posX+10,posY+150,30,30,CsGUI.UIRelative.AllRelative),
-					(Texture)commonData.goldIcon);
+					commonData.goldIcon);
 			}
 			GUI.Label(CsGUI.CRect(posX+45,posY+152,100,30,CsGUI.UIRelative.AllRelative),upLvInfo.Gold.ToString(),commonData.goldPriceStyle);		
 		}
@@ -199,7 +199,7 @@ public class InnateShowcaseView : ITouchSlidePanelView
 	void ShowNeedDiamond()
 	{
 		GUI.Label(CsGUI.CRect(245,250,525,175,CsGUI.UIRelative.AllRelative),StaticGameScripts.GetSceneScript("Innate").GetScript("ReqDiamond"),commonData.infoMessageStyle);
-		GUI.DrawTexture(CsGUI.CRect(630,380,61,59,CsGUI.UIRelative.AllRelative),(Texture)commonData.diamondIcon);
+		GUI.DrawTexture(CsGUI.CRect(630,380,61,59,CsGUI.UIRelative.AllRelative),commonData.diamondIcon);
 		GUI.Label(CsGUI.CRect(700,380,60,50,CsGUI.UIRelative.AllRelative),"x" + InnateManager.DiamondToRemoveCD,commonData.infoMessageStyle);
 	}
 }

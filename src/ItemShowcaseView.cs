@@ -69,14 +69,14 @@ public class ItemShowcaseView : ITouchSlidePanelView
 	void DrawSellBox(float posX,float posY,int i,bool buttonActive)
 	{
 		//物品边框
-		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),(Texture)commonData.weaponFrame);
+		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),commonData.weaponFrame);
 		
 		//物品图片
 		if(itemTex[i])
 		{
 			GUI.DrawTexture(
 				CsGUI.CRect(posX+60,posY+25,128,128,CsGUI.UIRelative.AllRelative),
-				(Texture)itemTex[i]);
+				itemTex[i]);
 		}
 		
 		//物品名字
@@ -85,7 +85,7 @@ public class ItemShowcaseView : ITouchSlidePanelView
 		//是否已经选择
 		if(commonData.selectedItemID == itemData[i].ItemID)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),(Texture)commonData.selectedFrame);	
+			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),commonData.selectedFrame);	
 		}
 		
 		//选择按钮
@@ -125,7 +125,7 @@ public class ItemShowcaseView : ITouchSlidePanelView
 			if( pack.levelLock > PlayerStoreData.Instance.Level)
 			{
 				GUI.Label(CsGUI.CRect(posX+2,posY+1,246,192,CsGUI.UIRelative.AllRelative),string.Empty,"btnMask");
-				GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),(Texture)commonData.lockIcon);
+				GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),commonData.lockIcon);
 				if(GUI.Button(CsGUI.CRect(posX+62,posY+202,138,60,CsGUI.UIRelative.AllRelative),commonData.scripts.GetScript("NeedLevel")+pack.levelLock,commonData.operateItemStyleL))
 				{
 					commonData.NotReachLevelAquire();
@@ -149,13 +149,13 @@ public class ItemShowcaseView : ITouchSlidePanelView
 		{
 			GUI.DrawTexture(
 				CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),
-				(Texture)commonData.goldIcon);
+				commonData.goldIcon);
 		}
 		else
 		{
 			GUI.DrawTexture(
 				CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),
-				(Texture)commonData.diamondIcon);
+				commonData.diamondIcon);
 		}
 		
 				

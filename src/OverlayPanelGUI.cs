@@ -205,9 +205,9 @@ public class OverlayPanelGUI : MonoBehaviour
         //适配 start
         waveStyle.fontSize = (int)(waveStyle.fontSize * CsGUI.YRate);
         settingStyle.fontSize = (int)(settingStyle.fontSize * CsGUI.YRate);
-        taskBtnStyle.padding.top = (int)(CsGUI.CY((float)(taskBtnStyle.padding.top)));
+        taskBtnStyle.padding.top = (int)CsGUI.CY(taskBtnStyle.padding.top);
         taskBtnStyle.fontSize = (int)(taskBtnStyle.fontSize * CsGUI.YRate);
-        buyBtnStyle.padding.top = (int)(CsGUI.CY((float)(buyBtnStyle.padding.top)));
+        buyBtnStyle.padding.top = (int)CsGUI.CY(buyBtnStyle.padding.top);
         buyBtnStyle.fontSize = (int)(buyBtnStyle.fontSize * CsGUI.YRate);
         buyItemBtnStyle.fontSize = (int)(buyItemBtnStyle.fontSize * CsGUI.YRate);
         equipItemBtnStyle.fontSize = (int)(equipItemBtnStyle.fontSize * CsGUI.YRate);
@@ -234,10 +234,10 @@ public class OverlayPanelGUI : MonoBehaviour
         againStyle = new GUIStyle(mainMenuSkin.GetStyle("btnBuyItemBlue"));
 
         // 适配 start
-        giveupStyle.fontSize = (int)(CsGUI.CY((float)(giveupStyle.fontSize)));
-        giveupStyle.padding.top = (int)(CsGUI.CY((float)(giveupStyle.padding.top)));
-        againStyle.fontSize = (int)(CsGUI.CY((float)(againStyle.fontSize)));
-        againStyle.padding.top = (int)(CsGUI.CY((float)(againStyle.padding.top)));
+        giveupStyle.fontSize = (int)CsGUI.CY(giveupStyle.fontSize);
+        giveupStyle.padding.top = (int)CsGUI.CY(giveupStyle.padding.top);
+        againStyle.fontSize = (int)CsGUI.CY(againStyle.fontSize);
+        againStyle.padding.top = (int)CsGUI.CY(againStyle.padding.top);
 
         // 适配 end
         againStyle.alignment = TextAnchor.MiddleCenter;

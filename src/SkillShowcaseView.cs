@@ -45,17 +45,17 @@ public class SkillShowcaseView : ITouchSlidePanelView
 	
 	void DrawSellBox(float posX, float posY, SkillData data, Texture tex)
 	{
-		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),(Texture)commonData.weaponFrame);
+		GUI.DrawTexture(CsGUI.CRect(posX,posY,262,265,CsGUI.UIRelative.AllRelative),commonData.weaponFrame);
 		if(tex)
 		{
 			GUI.DrawTexture(CsGUI.CRect(posX+60,posY+25,128,128,CsGUI.UIRelative.AllRelative),tex);
 		}
-		GUI.DrawTexture(CsGUI.CRect(posX+58,posY+23,132,132,CsGUI.UIRelative.AllRelative),(Texture)commonData.skillSelectedFrame);
+		GUI.DrawTexture(CsGUI.CRect(posX+58,posY+23,132,132,CsGUI.UIRelative.AllRelative),commonData.skillSelectedFrame);
 		GUI.Label(CsGUI.CRect(posX+5,posY+7,250,180,CsGUI.UIRelative.AllRelative),data.SkillName,commonData.skillNameStyle);
 		
 		if(commonData.selectedSkillID == data.SkillID)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),(Texture)commonData.selectedFrame);
+			GUI.DrawTexture(CsGUI.CRect(posX + 2,posY+1,246,192,CsGUI.UIRelative.AllRelative),commonData.selectedFrame);
 		}
 		
 		if(GUI.Button(CsGUI.CRect(posX,posY,250,180,CsGUI.UIRelative.AllRelative),string.Empty,"btnWeaponPreview") && commonData.selectedSkillID != data.SkillID)
@@ -80,7 +80,7 @@ public class SkillShowcaseView : ITouchSlidePanelView
 			string needLevel = commonData.scripts.GetScript("NeedLevel")+data.GetNeedLevel(next);
 			if(owned == null)
 			{
-				GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),(Texture)commonData.lockIcon);
+				GUI.DrawTexture(CsGUI.CRect(posX+85,posY+45,91,113,CsGUI.UIRelative.AllRelative),commonData.lockIcon);
 				if(GUI.Button(CsGUI.CRect(posX+8,posY+202,138,60,CsGUI.UIRelative.AllRelative),needLevel,commonData.operateItemStyleL))
 				{
 					Event.current.Use();
@@ -96,11 +96,11 @@ public class SkillShowcaseView : ITouchSlidePanelView
 				Event.current.Use();
 				commonData.UpgradeSkillIgnore(data, next);
 			}
-			GUI.DrawTexture(CsGUI.CRect(posX+155,posY+216,30,30,CsGUI.UIRelative.AllRelative),(Texture)commonData.diamondIcon);
+			GUI.DrawTexture(CsGUI.CRect(posX+155,posY+216,30,30,CsGUI.UIRelative.AllRelative),commonData.diamondIcon);
 		}
 		else if(next <= data.MaxSkillLv)
 		{
-			GUI.DrawTexture(CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),(Texture)(data.UseGold(next)?commonData.goldIcon:commonData.diamondIcon));
+			GUI.DrawTexture(CsGUI.CRect(posX+10,posY+148,30,30,CsGUI.UIRelative.AllRelative),data.UseGold(next)?commonData.goldIcon:commonData.diamondIcon);
 			GUI.Label(CsGUI.CRect(posX+45,posY+150,100,30,CsGUI.UIRelative.AllRelative),data.GetUpgradePrice(next).ToString(),commonData.goldPriceStyle);
 		}
 		

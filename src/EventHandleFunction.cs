@@ -1173,7 +1173,7 @@ public class EventHandleFunction : MonoBehaviour
         else
         {
             GameData.buyTypeGlobal = BuyType.LolitaGift;
-            CommonFunction.buyMoney(true, 320);
+            CommonFunction.buyMoney(true, GameConstants.buyDiamondFixed);
         }
     }
 
@@ -1220,7 +1220,7 @@ public class EventHandleFunction : MonoBehaviour
         else
         {
             GameData.buyTypeGlobal = BuyType.WenNiGift;
-            CommonFunction.buyMoney(true, 320);    //消费档位  320
+            CommonFunction.buyMoney(true, GameConstants.buyDiamondFixed);    //消费档位  320
         }
     }
 

@@ -1,5 +1,5 @@
 /// <summary>
-/// The kind of battle the player starts. SingleMission must stay 0: callers compare the mode with 0.
+/// The kind of battle the player starts.
 /// </summary>
 public enum GameMode
 {

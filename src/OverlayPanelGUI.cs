@@ -389,7 +389,7 @@ public class OverlayPanelGUI : MonoBehaviour
         {
             // Time scale survives a scene load, so it is reset to 1 before leaving the pause.
             Time.timeScale = 1;
-            if (playerInfo.currentGameMode == 0)
+            if (playerInfo.currentGameMode == GameMode.SingleMission)
             {
                 SceneManager.OnExitBattleScene(false);
                 SceneTools.LoadLevel("SelectLevel");
@@ -877,7 +877,7 @@ public class OverlayPanelGUI : MonoBehaviour
         GUILayout.BeginArea(allAwardCountingArea);
 
 
-        if (playerInfo.currentGameMode == 0)
+        if (playerInfo.currentGameMode == GameMode.SingleMission)
         {
             if (SceneManager.mapType == GamePlayMode.Survival || SceneManager.mapType == GamePlayMode.Defend)
             {

@@ -241,7 +241,7 @@ public class DailySignPanelCenter : MonoBehaviour
 		
 		giftbag.Add(item2);
 		
-        if (idarray.Length != 0 && idarray.Length != 0)
+        if (idarray.Length != 0)
 		{
             for (int i = 0; i < idarray.Length; i++)
 			{

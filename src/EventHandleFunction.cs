@@ -1167,7 +1167,7 @@ public class EventHandleFunction : MonoBehaviour
         // which pack to grant, and the money purchase flow is opened.
         if (PlayerStoreData.Instance.Diamond >= 25)
         {
-            PlayerStoreData.Instance.Diamond -= Mathf.Max(1, 25);
+            PlayerStoreData.Instance.Diamond -= 25;
             giveLolitaGift();
         }
         else
@@ -1214,7 +1214,7 @@ public class EventHandleFunction : MonoBehaviour
         // flow to grant the WenNi pack.
         if (PlayerStoreData.Instance.Diamond >= 150)
         {
-            PlayerStoreData.Instance.Diamond -= Mathf.Max(1, 150);
+            PlayerStoreData.Instance.Diamond -= 150;
             giveWenNiGift();
         }
         else
@@ -1302,7 +1302,7 @@ public class EventHandleFunction : MonoBehaviour
         panelGoClone.transform.localScale = new Vector3(1, 1, 1);
         // This handler sits two levels below the panel it replaces, so its grandparent is
         // destroyed after the new panel opens.
-        Destroy(base.gameObject.transform.parent.gameObject.transform.parent.gameObject);
+        Destroy(transform.parent.parent.gameObject);
     }
     #endregion
 
@@ -1320,7 +1320,7 @@ public class EventHandleFunction : MonoBehaviour
             panelGoClone.transform.parent = GameObject.Find("FunctionPanelParent").transform;
             panelGoClone.transform.localPosition = new Vector3(0, 0, -400);
             panelGoClone.transform.localScale = new Vector3(1, 1, 1);
-            Destroy(base.gameObject.transform.parent.gameObject.transform.parent.gameObject);
+            Destroy(transform.parent.parent.gameObject);
         }
         else
         {
@@ -1338,7 +1338,7 @@ public class EventHandleFunction : MonoBehaviour
         panelGoClone.transform.parent = GameObject.Find("FunctionPanelParent").transform;
         panelGoClone.transform.localPosition = new Vector3(0, 0, -400);
         panelGoClone.transform.localScale = new Vector3(1, 1, 1);
-        Destroy(base.gameObject.transform.parent.gameObject.transform.parent.gameObject);
+        Destroy(transform.parent.parent.gameObject);
     }
     #endregion
 
@@ -1350,7 +1350,7 @@ public class EventHandleFunction : MonoBehaviour
         panelGoClone.transform.parent = GameObject.Find("FunctionPanelParent").transform;
         panelGoClone.transform.localPosition = new Vector3(0, 0, -400);
         panelGoClone.transform.localScale = new Vector3(1, 1, 1);
-        Destroy(base.gameObject.transform.parent.gameObject.transform.parent.gameObject);
+        Destroy(transform.parent.parent.gameObject);
     }
     #endregion
 }

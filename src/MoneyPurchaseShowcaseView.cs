@@ -49,8 +49,6 @@ public class MoneyPurchaseShowcaseView : ITouchSlidePanelView
 	public void OnDrawView(float startX, float startY, bool buttonActive = true)
 	{
 		float xPos = startX / CsGUI.XRate;
-		// Drawn with the scale field, the same as Width and Height.
-		float scale = this.scale;
 		float width = 156 * scale;
 		float height = 259 * scale;
 

@@ -669,8 +669,6 @@ public class SelectLevelEventHandle : MonoBehaviour {
 
     private ItemData ShowMissionItems()
     {
-        ItemData itemData = new ItemData();
-
         List<ItemData> itemForSale = new List<ItemData>();
         // Shop Saleitem
         foreach (ItemData item in StaticGameData.ItemList)
@@ -682,9 +680,7 @@ public class SelectLevelEventHandle : MonoBehaviour {
 
         // Needs at least one item with onSale == 1. The int overload of Random.Range excludes its
         // upper bound, so indices 0 to Count - 1 can be chosen.
-        itemData = itemForSale[UnityEngine.Random.Range(0, itemForSale.Count)];
-
-        return itemData;
+        return itemForSale[UnityEngine.Random.Range(0, itemForSale.Count)];
     }
 
     /// <summary>

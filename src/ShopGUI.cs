@@ -708,7 +708,7 @@ public class ShopGUI : MonoBehaviour
                 ChangeGun(StaticGameData.GetWeaponData(PlayerStoreData.Instance.SelectedChar.outfit.currentGunID));
             }
             // The loading mask is shown before the asynchronous load starts.
-            base.GetComponent<UISceneLoadingMask>().Show(null);
+            GetComponent<UISceneLoadingMask>().Show(null);
             // lastLevelName is read for the load before it is overwritten with "Shop". The next
             // scene can then return here. Swapping these two lines would reload the shop.
             SceneTools.LoadLevelAsync(GameObject.Find("GlobalData").GetComponent<GlobalPlayerInfo>().lastLevelName);

@@ -146,15 +146,14 @@ namespace GameSpace
             float minDistance = getDistance(destPos, camPos);
             float temDistance;
             frontPos = backPos;
-            List<UITextEffectPlayer> tempList = playerList;
-            if (tempList == null || tempList.Count == 0)
+            if (playerList == null || playerList.Count == 0)
             {
                 return frontPos;
             }
-            for (int i = 0; i < tempList.Count; i++)
+            for (int i = 0; i < playerList.Count; i++)
             {
 
-                temEffectPlayer = tempList[i];
+                temEffectPlayer = playerList[i];
                 if (temEffectPlayer == null)
                 {
                     continue;
@@ -204,10 +203,9 @@ namespace GameSpace
         void scaleTweenComplete(Events evt)
         {
             float time = 0.6f;
-            float y = _height;
 
             Vector3 vec3 = _go.transform.position;
-            vec3.y += y;
+            vec3.y += _height;
             TweenAlpha.Begin(_go, time, 0.2f);
             iTween.MoveTo(_go, vec3, time);
             BatchManager.instance.addTask(null, alphaComplete, time);

@@ -205,12 +205,12 @@ public class AllFunctionBtnClick : MonoBehaviour
 			GoWorkRotateHero();
 		}
 		
-        GameObject ben = GameObject.Find("eventHandle");
+        GameObject eventHandle = GameObject.Find("eventHandle");
 		
 		// The level-select handler is told only when an object named eventHandle exists.
-		if(ben != null)
+		if(eventHandle != null)
 		{
-			ben.GetComponent<SelectLevelEventHandle>().HasBuyOrClosePanel();
+			eventHandle.GetComponent<SelectLevelEventHandle>().HasBuyOrClosePanel();
 		}
 		
         // Removes the panel root two levels above the button.
@@ -237,16 +237,16 @@ public class AllFunctionBtnClick : MonoBehaviour
 	{
 		// The day is read as one character of the label: the third in Chinese, the last in
 		// English. "Day 5" gives 5, shown as index 4.
-		string test = btn.GetComponentInChildren<UILabel>().text;
+		string dayLabel = btn.GetComponentInChildren<UILabel>().text;
 		int btnID = 0;
 		
 		if(GlobalPlayerInfo.Instance.Language == ScriptLanguage.Chinese)
 		{
-			btnID = int.Parse(test[2].ToString());
+			btnID = int.Parse(dayLabel[2].ToString());
 		}
 		else if(GlobalPlayerInfo.Instance.Language == ScriptLanguage.English)
 		{
-			btnID = int.Parse(test[test.Length-1].ToString());
+			btnID = int.Parse(dayLabel[dayLabel.Length-1].ToString());
 		}
 		transform.parent.parent.gameObject.GetComponent<DailySignPanelCenter>().InitAllBagShowUI(btnID-1);
 	}
@@ -317,8 +317,8 @@ public class AllFunctionBtnClick : MonoBehaviour
 		EveryDayGain.SetActive(true);
 		GameObject shell = close.transform.parent.gameObject;
 		// The daily view is found as "EveryDayGain_old" under the button's grandparent.
-		GameObject FindName = GameObjectUtil.findChild(shell.transform.parent.gameObject,"EveryDayGain_old");
-        LoginGiftManager gift = FindName.GetComponent<LoginGiftManager>();
+		GameObject everyDayGainOld = GameObjectUtil.findChild(shell.transform.parent.gameObject,"EveryDayGain_old");
+        LoginGiftManager gift = everyDayGainOld.GetComponent<LoginGiftManager>();
         GameObjectUtil.hide (gift.itemGift.gameObject);
 		GameObjectUtil.show (gift.everyDay.gameObject);
 	}
@@ -327,13 +327,13 @@ public class AllFunctionBtnClick : MonoBehaviour
 	{
 		Destroy(GameObject.Find("MasterSignPanel"));
 		
-		GameObject ben = Resources.Load("FunctionPanel/FirstChongZhiPanel") as GameObject;
-        GameObject back = Instantiate(ben) as GameObject;
-        back.name = "FirstChongZhiPanel";
+		GameObject prefab = Resources.Load("FunctionPanel/FirstChongZhiPanel") as GameObject;
+        GameObject panel = Instantiate(prefab) as GameObject;
+        panel.name = "FirstChongZhiPanel";
         // Setting transform.parent keeps world scale, so local scale is reset to 1 afterwards.
-        back.transform.parent = GameObject.Find("FunctionPanelParent").transform;
-        back.transform.localPosition = new Vector3(0.0f, 0.0f, -1500.00f);
-        back.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
+        panel.transform.parent = GameObject.Find("FunctionPanelParent").transform;
+        panel.transform.localPosition = new Vector3(0.0f, 0.0f, -1500.00f);
+        panel.transform.localScale = new Vector3(1.0f,1.0f,1.0f);
 	}
 	
 	void FirstChouzhiOld ()
@@ -445,8 +445,8 @@ public class AllFunctionBtnClick : MonoBehaviour
 		}
 		if (Application.loadedLevelName == "SelectHero")
 		{
-			GameObject MAin = Camera.main.gameObject;
-			MAin.GetComponent<RotateHero>().enabled = true;			
+			GameObject mainCamera = Camera.main.gameObject;
+			mainCamera.GetComponent<RotateHero>().enabled = true;			
 		}
 	}
 	

@@ -40,7 +40,7 @@ public class DailySignPanelCenter : MonoBehaviour
 		characterItems = PlayerStoreData.Instance.itemsList;
 		AllGiftBags = new List<DailySignLoginGiftBag>();
 		//初始化背包信息（当前的数据）
-		InitALLBag();
+		InitAllBag();
         CommonFunction.ShowRenderTextureRole(PlayerStoreData.Instance.selectedCharID, PlayerStoreData.Instance.SelectedChar.outfit.currentGunID, true);
     }
 
@@ -58,7 +58,7 @@ public class DailySignPanelCenter : MonoBehaviour
     {
     }
 	
-	void InitALLBag()
+	void InitAllBag()
 	{				
 		Debug.Log("PlayerStoreData.Instance.specSignCount:"+PlayerStoreData.Instance.specSignCount);
 		// Clamped to 6 so a finished week keeps the last day selected; a count of 9 becomes 6.
@@ -221,15 +221,15 @@ public class DailySignPanelCenter : MonoBehaviour
 	private List<DailySignGiftItem> CreateGiftBag(int DayId)
 	{
 		List<DailySignGiftItem> giftbag = new List<DailySignGiftItem>();
-		DailyGainS SSignitem = StaticGameData.SignRewardS.DailyGainS[DayId];
-        string[] idarray = SSignitem.GainItemId.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-        string[] numarray = SSignitem.ItemNum.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+		DailyGainS signItem = StaticGameData.SignRewardS.DailyGainS[DayId];
+        string[] idarray = signItem.GainItemId.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
+        string[] numarray = signItem.ItemNum.Split(new char[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
         
 		DailySignGiftItem item = new DailySignGiftItem();
 		
 		item.Id = 0;
 		item.GiftPic = GainGold;
-		item.Count = SSignitem.GainGold;
+		item.Count = signItem.GainGold;
 		
 		giftbag.Add(item);
 		
@@ -237,7 +237,7 @@ public class DailySignPanelCenter : MonoBehaviour
 		
 		item2.Id = 1;
 		item2.GiftPic = GainDFI;
-		item2.Count = SSignitem.GainMoney;
+		item2.Count = signItem.GainMoney;
 		
 		giftbag.Add(item2);
 		

@@ -23,7 +23,7 @@ public class EventHandleFunction : MonoBehaviour
     private GameObject Giftbtn;
     private string CurrName;
     //每日登录礼包宝箱闪亮的变量
-    private int n;
+    private int flashCount;
     public EventHandleFunction()
     {
     }
@@ -102,9 +102,9 @@ public class EventHandleFunction : MonoBehaviour
 
     ////忑忐心里的每日登录礼包闪亮
     IEnumerator FlashInterval() {
-        n++;
+        flashCount++;
         // Alternates between the two textures on even and odd counts.
-        if (n % 2 == 0) {
+        if (flashCount % 2 == 0) {
             Giftbtn.GetComponentInChildren<UITexture>().mainTexture = press;
         }
         else {
@@ -116,7 +116,7 @@ public class EventHandleFunction : MonoBehaviour
 
     public void SelectHero(string name)
     {
-        EnableSelectHero EnabSelect = GameObject.Find("InPanel").GetComponent<EnableSelectHero>();
+        EnableSelectHero enableSelectHero = GameObject.Find("InPanel").GetComponent<EnableSelectHero>();
         int oldHeroID = PlayerStoreData.Instance.selectedCharID;
         // An unknown name changes no hero data, but the label and stars below are still refreshed
         // from the current selection.
@@ -125,31 +125,31 @@ public class EventHandleFunction : MonoBehaviour
             case "Coken1":
                 PlayerStoreData.Instance.heroNickName = "比尔";
                 PlayerStoreData.Instance.selectedCharID = 1;
-                EnabSelect.HeroBtnOnClick(1);
+                enableSelectHero.HeroBtnOnClick(1);
                 setLevelAndExp(PlayerStoreData.Instance.CokenLevel, PlayerStoreData.Instance.CokenExp, PlayerStoreData.Instance.cokenInnateList);
                 break;
             case "Roy2":
                 PlayerStoreData.Instance.heroNickName = "露丝";
                 PlayerStoreData.Instance.selectedCharID = 2;
-                EnabSelect.HeroBtnOnClick(2);
+                enableSelectHero.HeroBtnOnClick(2);
                 setLevelAndExp(PlayerStoreData.Instance.RoyLevel, PlayerStoreData.Instance.RoyExp, PlayerStoreData.Instance.royInnateList);
                 break;
             case "Bernard3":
                 PlayerStoreData.Instance.heroNickName = "尼禄";
                 PlayerStoreData.Instance.selectedCharID = 3;
-                EnabSelect.HeroBtnOnClick(3);
+                enableSelectHero.HeroBtnOnClick(3);
                 setLevelAndExp(PlayerStoreData.Instance.BernardLevel, PlayerStoreData.Instance.BernardExp, PlayerStoreData.Instance.bernardInnateList);
                 break;
             case "Ruby4":
                 PlayerStoreData.Instance.heroNickName = "温妮";
                 PlayerStoreData.Instance.selectedCharID = 4;
-                EnabSelect.HeroBtnOnClick(4);
+                enableSelectHero.HeroBtnOnClick(4);
                 setLevelAndExp(PlayerStoreData.Instance.RubyLevel, PlayerStoreData.Instance.RubyExp, PlayerStoreData.Instance.rubyInnateList);
                 break;
         }
          
         // Level here is the one copied from the selected hero by setLevelAndExp.
-        EnabSelect.heroName.text = "Lv" + PlayerStoreData.Instance.Level + " " + PlayerStoreData.Instance.heroNickName;
+        enableSelectHero.heroName.text = "Lv" + PlayerStoreData.Instance.Level + " " + PlayerStoreData.Instance.heroNickName;
 		
         // Stars show how many the selected hero has. For selectedCharID k, stars 0 to k-1 are
         // enabled and k to 3 disabled. Example: id 2 turns on stars 0 and 1 and turns off 2 and 3.
@@ -157,14 +157,14 @@ public class EventHandleFunction : MonoBehaviour
         {
             for (int i = 4; i > PlayerStoreData.Instance.selectedCharID; i--)
             {
-                EnabSelect.StarShowHero[i - 1].enabled = false;
+                enableSelectHero.StarShowHero[i - 1].enabled = false;
             }
         }
         for (int j = 0; j < PlayerStoreData.Instance.selectedCharID; j++)
         {
-            EnabSelect.StarShowHero[j].enabled = true;
+            enableSelectHero.StarShowHero[j].enabled = true;
         }
-        EnabSelect.setHeroAttribute();
+        enableSelectHero.setHeroAttribute();
         // The selection voice line plays only when the hero really changed, not when the same hero
         // is clicked again.
         if (oldHeroID != PlayerStoreData.Instance.selectedCharID)
@@ -491,7 +491,7 @@ public class EventHandleFunction : MonoBehaviour
         // models, so other copies of this handler don't remove heroes when they are destroyed.
         if (gameObject.name.IndexOf("EventHandle") >= 0)
         {
-            destoryOtherHero();
+            destroyOtherHero();
         }
     }
 
@@ -540,7 +540,7 @@ public class EventHandleFunction : MonoBehaviour
     /// Destroys every object tagged "Player" except the one whose name contains the selected hero's
     /// class name.
     /// </summary>
-    private void destoryOtherHero()
+    private void destroyOtherHero()
     {
         string className = string.Empty;
         switch (PlayerStoreData.Instance.selectedCharID)
@@ -893,10 +893,10 @@ public class EventHandleFunction : MonoBehaviour
 
     private void InstansWarnBoard()
     {
-        GameObject TishiPanelAlike = GameObject.Find("tishi");
-        if (TishiPanelAlike != null)
+        GameObject oldPanel = GameObject.Find("tishi");
+        if (oldPanel != null)
         {
-            Destroy(TishiPanelAlike);
+            Destroy(oldPanel);
         }
 
         GameObject panelGo = Resources.Load("FunctionPanel/TishiPanel") as GameObject;
@@ -1059,32 +1059,32 @@ public class EventHandleFunction : MonoBehaviour
     /// </summary>
     public void AboutClickFunctionEvent(string kind)
     {
-        string temp = string.Empty;
+        string content = string.Empty;
         if (kind == "about")
         {
-            temp = temp + "       本游戏的版权归示例科技有限公司所有，";
-            temp = temp + "游戏中的文字、图片等内容均为游戏版权所有者的";
-            temp = temp + "个人态度或立场，示例平台公司对此不承担任何法律责任。\n\n";
-            temp = temp + "游戏名称：盟军敢死队3D\n";
-            temp = temp + "游戏类型：动作射击\n";
-            temp = temp + "游戏版本：V1.8.8\n";
-            temp = temp + "公司名称：示例科技有限公司\n";
-            temp = temp + "客服电话：010-55501234\n";
-            temp = temp + "客服邮箱：support@studio.example";
+            content = content + "       本游戏的版权归示例科技有限公司所有，";
+            content = content + "游戏中的文字、图片等内容均为游戏版权所有者的";
+            content = content + "个人态度或立场，示例平台公司对此不承担任何法律责任。\n\n";
+            content = content + "游戏名称：盟军敢死队3D\n";
+            content = content + "游戏类型：动作射击\n";
+            content = content + "游戏版本：V1.8.8\n";
+            content = content + "公司名称：示例科技有限公司\n";
+            content = content + "客服电话：010-55501234\n";
+            content = content + "客服邮箱：support@studio.example";
 
-            ShowAboutUsPanel("AbutouUS", "关于我们", temp, "免责声明");
+            ShowAboutUsPanel("AbutouUS", "关于我们", content, "免责声明");
         }
         else if (kind == "btnHelp")
         {
             // The [rrggbb]...[-] pairs are NGUI colour tags for the section headings.
-            temp = temp + "[e5ec32]操作方式：[-]\n";
-            temp = temp + "左边的摇杆负责角色移动\n";
-            temp = temp + "右边的摇杆负责角色射击\n\n\n";
-            temp = temp + "[e5ec32]射击方式调整：[-]\n";
-            temp = temp + "战斗前勾上<自动瞄准>按钮可以实现自动射击，相反勾掉变成非自动射击需要用户自主选择攻击对象。\n\n";
-            temp = temp + "[e5ec32]无尽模式：[-]\n";
-            temp = temp + "想体验一直击杀僵尸的快感么，进入无尽模式没有错，这里有数不尽的僵尸，还可以在排行榜上显示你的大名。\n\n";
-            ShowAboutUsPanel("Help", "帮助", temp, string.Empty);
+            content = content + "[e5ec32]操作方式：[-]\n";
+            content = content + "左边的摇杆负责角色移动\n";
+            content = content + "右边的摇杆负责角色射击\n\n\n";
+            content = content + "[e5ec32]射击方式调整：[-]\n";
+            content = content + "战斗前勾上<自动瞄准>按钮可以实现自动射击，相反勾掉变成非自动射击需要用户自主选择攻击对象。\n\n";
+            content = content + "[e5ec32]无尽模式：[-]\n";
+            content = content + "想体验一直击杀僵尸的快感么，进入无尽模式没有错，这里有数不尽的僵尸，还可以在排行榜上显示你的大名。\n\n";
+            ShowAboutUsPanel("Help", "帮助", content, string.Empty);
         }
         else if (kind == "more")
         {

@@ -27,7 +27,7 @@ public class MoneyPurchasePanel : MonoBehaviour {
 
     public CultureInfo country;
     private bool playPopupAnimation;
-    private bool playShrenkinAnimation;
+    private bool playShrinkAnimation;
     private Rect targetBoardRect;
     private Rect boardRect;
     private int commodityIndex = 0;
@@ -307,7 +307,7 @@ public class MoneyPurchasePanel : MonoBehaviour {
         GUI.skin = panelSkin;
         GUI.Label(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "btnMask");
         GUI.DrawTexture(boardRect, texPanelBg);
-        if(playPopupAnimation || playShrenkinAnimation)
+        if(playPopupAnimation || playShrinkAnimation)
         {
             GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "Label");
             return;
@@ -323,7 +323,7 @@ public class MoneyPurchasePanel : MonoBehaviour {
             if (Camera.main != null && Camera.main.transform.GetComponent<RotateHero>() != null) {
                 Camera.main.transform.GetComponent<RotateHero>().enabled = true;
             }
-            StartCoroutine(ShrenkIn());
+            StartCoroutine(ShrinkIn());
             try {
                 if (gameObject.transform.parent.parent.gameObject.name == "NotEnoughTokenPanel(Clone)") {
                     Destroy(gameObject.transform.parent.parent.gameObject);
@@ -766,7 +766,7 @@ public class MoneyPurchasePanel : MonoBehaviour {
     }
 
     IEnumerator Popup() {
-        playShrenkinAnimation = false;
+        playShrinkAnimation = false;
         float timeCounter = 0.0f;
         while (timeCounter < 0.1f) {
             timeCounter += 0.015f;
@@ -783,12 +783,12 @@ public class MoneyPurchasePanel : MonoBehaviour {
         playPopupAnimation = false;
     }
 
-    IEnumerator ShrenkIn() {
-        playShrenkinAnimation = true;
+    IEnumerator ShrinkIn() {
+        playShrinkAnimation = true;
         float timeCounter = 0.0f;
         while (timeCounter < 0.1f) {
             if (playPopupAnimation) {
-                playShrenkinAnimation = false;
+                playShrinkAnimation = false;
                 yield break;
             }
             timeCounter += 0.015f;
@@ -832,10 +832,10 @@ public class MoneyPurchasePanel : MonoBehaviour {
         OnTransactionComplete();
     }
     //根据状态给用户充值
-    private void GainDiamondByPay(int commodityInde) {
+    private void GainDiamondByPay(int commodityIndex) {
 
-        GainDiamondAfterPaidInToken(CsConst.CommodityDiamondNum[commodityInde],
-                                    commodityInde);
+        GainDiamondAfterPaidInToken(CsConst.CommodityDiamondNum[commodityIndex],
+                                    commodityIndex);
     }
 
     private void GainDiamondAfterPaidInToken(int dfi, int commodity) {

@@ -223,9 +223,9 @@ public class OverlayPanelGUI : MonoBehaviour
 
         uiText = StaticGameScripts.GetSceneScript("BattleScene");
         // <-------------------
-        TextScript taskScriptScirpt = StaticGameScripts.GetSceneScript("Task");
-        passCondition = taskScriptScirpt.GetScript("PassCondition");
-        todayTask = taskScriptScirpt.GetScript("TodayTask");
+        TextScript taskScript = StaticGameScripts.GetSceneScript("Task");
+        passCondition = taskScript.GetScript("PassCondition");
+        todayTask = taskScript.GetScript("TodayTask");
 
         // <-------------------
         deathScripts = StaticGameScripts.GetSceneScript("Balance");
@@ -593,9 +593,7 @@ public class OverlayPanelGUI : MonoBehaviour
         textStyle.fontSize = (int)(40 * CsGUI.YRate);
         textStyle.normal.textColor = Color.green;
         GUI.Label(CsGUI.CRect(240, 480, 535, 60, UIRelative.AllRelative), deathScripts.GetScript("Text2"), textStyle);
-        // This local playerInfo holds the character's battle statistics. It hides the
-        // GlobalPlayerInfo field for the rest of the method.
-        PlayerBattleStatistics playerInfo = characterController.GetComponent<PlayerBattleStatistics>();
+        PlayerBattleStatistics statistics = characterController.GetComponent<PlayerBattleStatistics>();
 
         // The revive price is only shown once the resurrection guide step is recorded.
         if (PlayerStoreData.Instance.guideIdentifierList.Contains(GuideIdentifier.UseResurrection))
@@ -603,7 +601,7 @@ public class OverlayPanelGUI : MonoBehaviour
             GUI.DrawTexture(CsGUI.CRect(600, 557, 60, 60, UIRelative.AllRelative), texDiamond);
             textStyle.fontSize = (int)(45 * CsGUI.YRate);
             textStyle.normal.textColor = Color.white;
-            GUI.Label(CsGUI.CRect(630, 555, 120, 55, UIRelative.AllRelative), "X" + playerInfo.ResurrectionDiamond, textStyle);
+            GUI.Label(CsGUI.CRect(630, 555, 120, 55, UIRelative.AllRelative), "X" + statistics.ResurrectionDiamond, textStyle);
         }
 
         if (GUI.Button(CsGUI.CRect(608, 612, 120, 70, UIRelative.AllRelative), deathScripts.GetScript("Again"), giveupStyle))
@@ -612,7 +610,7 @@ public class OverlayPanelGUI : MonoBehaviour
             Debug.Log("开始复活");
             // Without enough diamonds the purchase panel opens instead of the revive, and
             // BuyType.Born tags that purchase.
-            if (playerInfo.ResurrectionDiamond > PlayerStoreData.Instance.Diamond)
+            if (statistics.ResurrectionDiamond > PlayerStoreData.Instance.Diamond)
             {
                 GuideManager.Instance.OnResurrection();
                 GameSpace.GameData.buyTypeGlobal = BuyType.Born;
@@ -622,7 +620,7 @@ public class OverlayPanelGUI : MonoBehaviour
             {
                 // Always charges at least BASE_RESURRECTION_COST, even when ResurrectionDiamond is
                 // lower.
-                PlayerStoreData.Instance.Diamond -= Mathf.Max(CsConst.BASE_RESURRECTION_COST, playerInfo.ResurrectionDiamond);
+                PlayerStoreData.Instance.Diamond -= Mathf.Max(CsConst.BASE_RESURRECTION_COST, statistics.ResurrectionDiamond);
                 bornAgainHandle();
             }
             // Saved on both paths.
@@ -714,11 +712,11 @@ public class OverlayPanelGUI : MonoBehaviour
 
     IEnumerator AwardItemSlideIn()
     {
-        StartCoroutine(SingeAwardItemSlideIn(0));
-        StartCoroutine(SingeAwardItemSlideIn(1));
-        StartCoroutine(SingeAwardItemSlideIn(2));
-        StartCoroutine(SingeAwardItemSlideIn(3));
-        StartCoroutine(SingeAwardItemSlideIn(4));
+        StartCoroutine(SingleAwardItemSlideIn(0));
+        StartCoroutine(SingleAwardItemSlideIn(1));
+        StartCoroutine(SingleAwardItemSlideIn(2));
+        StartCoroutine(SingleAwardItemSlideIn(3));
+        StartCoroutine(SingleAwardItemSlideIn(4));
         int frameCount = 0;
         // Waits 20 frames, which is longer than the 17 the lowest row needs. Every row has settled
         // before the stars fall and the buttons unlock.
@@ -734,7 +732,7 @@ public class OverlayPanelGUI : MonoBehaviour
         playAwardItemUIAnim = false;
     }
 
-    IEnumerator SingeAwardItemSlideIn(int index)
+    IEnumerator SingleAwardItemSlideIn(int index)
     {
         // Rows land 83 units apart from y 5, so index 0 stops at 5 and index 4 at 337. Starting
         // from -104 and moving 25 per frame, row 4 needs 18 steps. The last step breaks without a
@@ -1021,10 +1019,10 @@ public class OverlayPanelGUI : MonoBehaviour
 
         //任务目标
         GUILayout.BeginArea(CsGUI.CRect(0, awardCountingItemY[1], 416, 104, UIRelative.AllRelative));
-        int finshedTask = TaskModule.Instance.GetFinishedTaskNum(playerInfo.currentMapID);
+        int finishedTask = TaskModule.Instance.GetFinishedTaskNum(playerInfo.currentMapID);
         int sceneTaskNum = TaskModule.Instance.GetSceneTaskNum(playerInfo.currentMapID);
         // Shown green only when every task of the map is finished.
-        DrawAwardCountingItem(texTaskIcon, deathScripts.GetScript("TaskGoal"), finshedTask + " / " + sceneTaskNum, finshedTask == sceneTaskNum);
+        DrawAwardCountingItem(texTaskIcon, deathScripts.GetScript("TaskGoal"), finishedTask + " / " + sceneTaskNum, finishedTask == sceneTaskNum);
         GUILayout.EndArea();
 
         GUILayout.BeginArea(CsGUI.CRect(0, awardCountingItemY[0], 416, 104, UIRelative.AllRelative));
@@ -1050,9 +1048,9 @@ public class OverlayPanelGUI : MonoBehaviour
 
         //任务目标
         GUILayout.BeginArea(CsGUI.CRect(0, awardCountingItemY[1], 416, 104, UIRelative.AllRelative));
-        int finshedTask = TaskModule.Instance.GetFinishedTaskNum(playerInfo.currentMapID);
+        int finishedTask = TaskModule.Instance.GetFinishedTaskNum(playerInfo.currentMapID);
         int sceneTaskNum = TaskModule.Instance.GetSceneTaskNum(playerInfo.currentMapID);
-        DrawAwardCountingItem(texTaskIcon, deathScripts.GetScript("TaskGoal"), finshedTask + " / " + sceneTaskNum, finshedTask == sceneTaskNum);
+        DrawAwardCountingItem(texTaskIcon, deathScripts.GetScript("TaskGoal"), finishedTask + " / " + sceneTaskNum, finishedTask == sceneTaskNum);
         GUILayout.EndArea();
 
         //击杀
@@ -1208,8 +1206,7 @@ public class OverlayPanelGUI : MonoBehaviour
 
     public void BuyItem(ItemData item)
     {
-        // This local success hides the field of the same name.
-        bool success = false;
+        bool bought = false;
         // BuyType 0 pays in gold and 1 in diamonds. Any other value buys nothing and opens the
         // diamond panel.
         if (item.BuyType == 0)
@@ -1217,7 +1214,7 @@ public class OverlayPanelGUI : MonoBehaviour
             if (PlayerStoreData.Instance.Gold >= item.Price)
             {
                 PlayerStoreData.Instance.Gold -= Mathf.Max(1, item.Price);
-                success = true;
+                bought = true;
             }
         }
         if (item.BuyType == 1)
@@ -1225,10 +1222,10 @@ public class OverlayPanelGUI : MonoBehaviour
             if (PlayerStoreData.Instance.Diamond >= item.Price)
             {
                 PlayerStoreData.Instance.Diamond -= Mathf.Max(1, item.Price);
-                success = true;
+                bought = true;
             }
         }
-        if (success)
+        if (bought)
         {
             PlayerStoreData.Instance.BuyItem(item.ItemID, 1);
 

@@ -8,7 +8,7 @@ public class SelectLevelEventHandle : MonoBehaviour {
     public Texture TuGold;
     public Texture TuDiamond;
 
-    private GameObject OnLoad = null;
+    private GameObject loadingPrefab = null;
     public GameObject LoadingShow;
     public GameObject autoFireImage;
     private LevelTaskMission1Data mission1;
@@ -23,27 +23,27 @@ public class SelectLevelEventHandle : MonoBehaviour {
         if (GameSpace.GameData.zombieBattleCamera != null)
         {
             GameSpace.GameData.cameraShakeRoot.GetComponent<UISceneLoadingMask>().enabled = false;
-            GameObject temp = GameSpace.GameData.zombieBattleCamera;
+            GameObject battleCamera = GameSpace.GameData.zombieBattleCamera;
             GameSpace.GameData.zombieBattleCamera = null;
-            Destroy(temp);
+            Destroy(battleCamera);
             Debug.Log("Destory zombieBattleCamera");
         }
         // The Loading prefab is loaded once here. InstansOnLoad depends on it, so it must not run
         // before Start.
-        OnLoad = Resources.Load("FunctionPanel/Loading") as GameObject;
+        loadingPrefab = Resources.Load("FunctionPanel/Loading") as GameObject;
     }
 
     private void InstansOnLoad()
     {
-        GameObject On = (GameObject)Instantiate(OnLoad);
-        On.name = "Loading";
-        On.transform.parent = GameObject.Find("FunctionPanelParent").transform;
+        GameObject loading = (GameObject)Instantiate(loadingPrefab);
+        loading.name = "Loading";
+        loading.transform.parent = GameObject.Find("FunctionPanelParent").transform;
         // A z of -1400 places the loading overlay in front of the other function panels under the
         // same parent.
-        On.transform.localPosition = new Vector3(0f, 0f, -1400f);
-        On.GetComponent<UIPanel>().enabled = true;
-        On.GetComponent<LoadingAnimation>().enabled = true;
-        On.transform.localScale = new Vector3(1f, 1f, 1f);
+        loading.transform.localPosition = new Vector3(0f, 0f, -1400f);
+        loading.GetComponent<UIPanel>().enabled = true;
+        loading.GetComponent<LoadingAnimation>().enabled = true;
+        loading.transform.localScale = new Vector3(1f, 1f, 1f);
     }
 
     /// <summary>
@@ -406,21 +406,21 @@ public class SelectLevelEventHandle : MonoBehaviour {
     /// </summary>
     WeaponPriceData checkWeaponUnlock(WeaponData weaponData)
     {
-        WeaponPriceData weaponpriceData = new WeaponPriceData();
+        WeaponPriceData weaponPriceData = new WeaponPriceData();
 
         if (PlayerStoreData.Instance.MaxLevel >= weaponData.LevelLock)
         {
-            weaponpriceData._buyType = weaponData.payType;
-            weaponpriceData._buyPrice = weaponData.Price;
+            weaponPriceData._buyType = weaponData.payType;
+            weaponPriceData._buyPrice = weaponData.Price;
         }
         else
         {
             //钻石buy
-            weaponpriceData._buyType = 1;
-            weaponpriceData._buyPrice = weaponData.ignoreLvPrice;
+            weaponPriceData._buyType = 1;
+            weaponPriceData._buyPrice = weaponData.ignoreLvPrice;
         }
 
-        return weaponpriceData;
+        return weaponPriceData;
     }
 
     public void giveXuanGuanTuiJianGun()
@@ -485,13 +485,13 @@ public class SelectLevelEventHandle : MonoBehaviour {
         if (PlayerStoreData.Instance.EnterBattleCount >= 3)
         {
             PlayerStoreData.Instance.EnterBattleCount = 0;
-            GameObject ob = Resources.Load("FunctionPanel/GiftTaskPanel") as GameObject;
-            GameObject ob2 = Instantiate(ob) as GameObject;
-            ob2.transform.parent = GameObject.Find("FunctionPanelParent").transform;
-            ob2.transform.localPosition = new Vector3(0f, 0f, -800f);
-            ob2.transform.localScale = new Vector3(1f, 1f, 1f);
+            GameObject giftPanelPrefab = Resources.Load("FunctionPanel/GiftTaskPanel") as GameObject;
+            GameObject giftPanel = Instantiate(giftPanelPrefab) as GameObject;
+            giftPanel.transform.parent = GameObject.Find("FunctionPanelParent").transform;
+            giftPanel.transform.localPosition = new Vector3(0f, 0f, -800f);
+            giftPanel.transform.localScale = new Vector3(1f, 1f, 1f);
             // The gift panel prefab must contain a RechageGift child. It is hidden in this panel.
-            GameObject rechageGift = GameObjectUtil.findChild(ob2, "RechageGift");
+            GameObject rechageGift = GameObjectUtil.findChild(giftPanel, "RechageGift");
             GameObjectUtil.hide(rechageGift.gameObject);
             return;
         }
@@ -728,10 +728,10 @@ public class SelectLevelEventHandle : MonoBehaviour {
         return weaponData;
     }
 
-    private NewSkillTip NewSkillId;
+    private NewSkillTip newSkillTip;
     public void SetEventNeedData(NewSkillTip skillTip)
     {
-        NewSkillId = skillTip;
+        newSkillTip = skillTip;
         Debug.Log("skillTip.SkillType" + skillTip.SkillType);
         Debug.Log("skillTip.SkillId" + skillTip.SkillId);
     }
@@ -744,8 +744,8 @@ public class SelectLevelEventHandle : MonoBehaviour {
         }
 
         InstansOnLoad();
-        GlobalPlayerInfo.Instance.shopSceneInfo.defaultCategory = NewSkillId.SkillType;
-        GlobalPlayerInfo.Instance.shopSceneInfo.defaultItemID = NewSkillId.SkillId;
+        GlobalPlayerInfo.Instance.shopSceneInfo.defaultCategory = newSkillTip.SkillType;
+        GlobalPlayerInfo.Instance.shopSceneInfo.defaultItemID = newSkillTip.SkillId;
         GlobalPlayerInfo.Instance.lastLevelName = "SelectLevel";
         SceneTools.LoadLevelAsync("Shop");
     }

@@ -142,9 +142,9 @@ namespace GameSpace
 
             Vector3 camPos = GameData.camera.transform.position;
             backPos = destPos;
-            UITextEffectPlayer temEffectPlayer;
+            UITextEffectPlayer effectPlayer;
             float minDistance = getDistance(destPos, camPos);
-            float temDistance;
+            float distance;
             frontPos = backPos;
             if (playerList == null || playerList.Count == 0)
             {
@@ -153,16 +153,16 @@ namespace GameSpace
             for (int i = 0; i < playerList.Count; i++)
             {
 
-                temEffectPlayer = playerList[i];
-                if (temEffectPlayer == null)
+                effectPlayer = playerList[i];
+                if (effectPlayer == null)
                 {
                     continue;
                 }
-                temDistance = getDistance(temEffectPlayer.position, camPos);
-                if (temDistance < minDistance)
+                distance = getDistance(effectPlayer.position, camPos);
+                if (distance < minDistance)
                 {
-                    backPos = temEffectPlayer.position;
-                    minDistance = temDistance;
+                    backPos = effectPlayer.position;
+                    minDistance = distance;
                 }
 
             }
